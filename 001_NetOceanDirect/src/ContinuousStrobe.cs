@@ -1,0 +1,58 @@
+using System.Runtime.InteropServices;
+
+namespace NetOceanDirect
+{
+    /// <summary>
+    /// Shared wrapper for the continuous strobe API. Disposing it affects every holder of the
+    /// instance.
+    /// </summary>
+    public unsafe class ContinuousStrobe : ContinuousStrobeBase
+    {
+        private static ContinuousStrobe cntStrb;
+
+        private ContinuousStrobe() : base(Module1.CreateContinuousStrobeApi())
+        {
+        }
+
+        private void Dispose1()
+        {
+
+        }
+
+        /// <summary>
+        /// Lazy creation with no lock. Concurrent first calls may each create an instance.
+        /// </summary>
+        public static ContinuousStrobe getInstance()
+        {
+            if (cntStrb == null)
+            {
+                cntStrb = new ContinuousStrobe();
+            }
+            
+            return cntStrb;
+        }
+
+        /// <summary>
+        /// The finally block makes sure the base still releases the native interface if this
+        /// class's own cleanup throws.
+        /// </summary>
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                try
+                {
+                    Dispose1();
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+                return;
+            }
+            base.Dispose(false);
+        }
+
+    }
+}

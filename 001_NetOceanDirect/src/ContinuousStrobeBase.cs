@@ -1,0 +1,47 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace NetOceanDirect
+{
+    public partial class ContinuousStrobeBase : IDisposable
+    {
+        /// <summary>
+        /// Native strobe interface owned by this wrapper. Released through
+        /// ReleaseUnmanagedResources.
+        /// </summary>
+        protected unsafe oceandirect.api.ContinuousStrobeAPI* m_Instance;
+
+        private void Dispose1()
+        {
+            this.ReleaseUnmanagedResources();
+        }
+
+        /// <summary>
+        /// A true argument means an explicit Dispose call and false means the finalizer. Both paths
+        /// release the native interface.
+        /// </summary>
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                this.Dispose1();
+                return;
+            }
+            this.ReleaseUnmanagedResources();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Finalization is skipped once released, which prevents a second free.
+            GC.SuppressFinalize(this);
+            GC.KeepAlive(this);
+        }
+
+        public unsafe ContinuousStrobeBase(oceandirect.api.ContinuousStrobeAPI* instance)
+        {
+            this.m_Instance = instance;
+        }
+    }
+}

@@ -1,0 +1,3051 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Security.Permissions;
+using System.Threading;
+
+internal partial class Module1
+{
+/// <summary>
+/// FixedAddressValueType keeps each of these statics at one fixed address, so native code may keep
+/// pointers to them.
+/// </summary>
+[FixedAddressValueType]
+internal static b.Progress PrimaryLoadProgress;
+
+[FixedAddressValueType]
+internal static int UnloadSignaled;
+
+[FixedAddressValueType]
+internal static b.Progress SecondaryLoadProgress;
+
+[FixedAddressValueType]
+internal static int UnloadEnabled;
+
+[FixedAddressValueType]
+internal static b.Progress UnloadProgress;
+
+[FixedAddressValueType]
+internal static bool ShutdownStarted;
+
+[FixedAddressValueType]
+internal static b.Progress RegistrationProgress;
+
+/// <summary>
+/// The end pointer is stored encoded, like the begin pointer, and is read back through
+/// DecodePointer.
+/// </summary>
+[FixedAddressValueType]
+internal static unsafe delegate*<void>* __onexitend_app_domain;
+
+[FixedAddressValueType]
+internal static unsafe void* ManagedValueHandle;
+
+/// <summary>
+/// This counts nested TryEnterInit calls. It returns to 0 only at the outermost LeaveInit.
+/// </summary>
+[FixedAddressValueType]
+internal static int InitDepth;
+
+[FixedAddressValueType]
+internal static uint __exit_list_size_app_domain;
+
+[FixedAddressValueType]
+internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+
+/// <summary>
+/// This pairs with EncodePointer: every stored exit list pointer must pass through here before use.
+/// </summary>
+[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "DecodePointer", ExactSpelling = false, PreserveSig = true, SetLastError = false)]
+[SuppressUnmanagedCodeSecurity]
+[SecurityCritical]
+[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+public static extern unsafe void* DecodePointer(void* _Ptr);
+
+[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+[SuppressUnmanagedCodeSecurity]
+[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "EncodePointer", ExactSpelling = false, PreserveSig = true, SetLastError = false)]
+[SecurityCritical]
+public static extern unsafe void* EncodePointer(void* _Ptr);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.Advance* CreateAdvanceApi();
+
+[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void delete(void* block, uint size);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void __std_exception_copy(__std_exception_data* source, __std_exception_data* destination);
+
+[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void FreeMemory(void* block, uint size);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void __std_exception_destroy(__std_exception_data* data);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.AutoNullingAPI* CreateAutoNullingApi();
+
+/// <summary>
+/// ThisCall entry: the instance pointer travels as the implicit this. The SDK writes any failure
+/// into *errorCode, so that value must be checked after each call.
+/// </summary>
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetAutoNullingValue1(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetAutoNullingValue2(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetAutoNullingValue2(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode, int value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetAutoNullingValue3(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetAutoNullingValue3(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode, int value);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.BackToBackAPI* CreateBackToBackApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetBackToBackValue(oceandirect.api.BackToBackAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetBackToBackValue(oceandirect.api.BackToBackAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.BinningAPI* CreateBinningApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetBinningValue1(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode, byte value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe byte GetBinningValue1(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void InvokeBinningAction(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetBinningValue2(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode, byte value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe byte GetBinningValue2(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe byte GetBinningValue3(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.ContinuousStrobeAPI* CreateContinuousStrobeApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetContinuousStrobeValue1(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
+
+/// <summary>
+/// Return is marshaled as U1, one byte, to match a native bool. The default four-byte BOOL would
+/// read stray bits.
+/// </summary>
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetContinuousStrobeEnabled(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetContinuousStrobeValue2(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetContinuousStrobeValue3(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetContinuousStrobeValue4(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetContinuousStrobeValue5(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetContinuousStrobeEnabled(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetContinuousStrobeValue1(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetContinuousStrobeValue2(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.DataBufferAPI* CreateDataBufferApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void InvokeDataBufferAction(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDataBufferValue1(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDataBufferValue2(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDataBufferValue3(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDataBufferValue4(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDataBufferValue(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDataBufferEnabled(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetDataBufferEnabled(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
+
+[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void* AllocateMemory(uint size);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.DeviceAliasAPI* CreateDeviceAliasApi();
+
+/// <summary>
+/// The buffer and its length come from the caller. The return value is an int count from the native
+/// call.
+/// </summary>
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceAlias(oceandirect.api.DeviceAliasAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceAlias(oceandirect.api.DeviceAliasAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void FreeMemory(void* block);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void* memset(void* destination, int value, uint count);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int* _errno();
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.DeviceInformationAPI* CreateDeviceInformationApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void InvokeDeviceInformationAction(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe ushort GetDeviceInformationValue1(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe ushort GetDeviceInformationValue2(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe ushort GetDeviceInformationValue3(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe ushort GetDeviceInformationValue4(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceInformationText1(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceInformationText2(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceInformationText3(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceInformationText3(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceInformationText4(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceInformationText4(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceInformationValues(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, uint* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void _invalid_parameter_noinfo();
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void* memcpy(void* destination, void* source, uint count);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.DeviceRevisionAPI* CreateDeviceRevisionApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceRevisionText1(oceandirect.api.DeviceRevisionAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceRevisionText2(oceandirect.api.DeviceRevisionAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceRevisionText3(oceandirect.api.DeviceRevisionAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.DHCPServerConfigurationAPI* CreateDhcpServerConfigurationApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetDhcpServerEnabled(oceandirect.api.DHCPServerConfigurationAPI* instance, int deviceId, int* errorCode, byte interfaceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDhcpServerEnabled(oceandirect.api.DHCPServerConfigurationAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void GetDhcpServerAddress(oceandirect.api.DHCPServerConfigurationAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, uint* address, uint length, uint* extra);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDhcpServerAddress(oceandirect.api.DHCPServerConfigurationAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, uint* address, uint length, uint extra);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.EepromAPI* CreateEepromApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int ReadEepromSlot(oceandirect.api.EepromAPI* instance, int deviceId, int* errorCode, int slot, byte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.EthernetAPI* CreateEthernetApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetEthernetEnabled(oceandirect.api.EthernetAPI* instance, int deviceId, int* errorCode, uint interfaceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetEthernetEnabled(oceandirect.api.EthernetAPI* instance, int deviceId, int* errorCode, uint interfaceIndex, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void GetEthernetAddress(oceandirect.api.EthernetAPI* instance, int deviceId, int* errorCode, uint interfaceIndex, byte* buffer, uint length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetEthernetAddress(oceandirect.api.EthernetAPI* instance, int deviceId, int* errorCode, uint interfaceIndex, byte* buffer, uint length);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.GpioAPI* CreateGpioApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetGpioValue1(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetGpioFlag1(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, uint pin, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetGpioValue2(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetGpioFlag2(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, int pin);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetGpioValue2(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetGpioFlag2(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, uint pin, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetGpioValue3(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetGpioFlag3(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, int pin);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetGpioValue3(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetGpioFlag3(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, int pin, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetGpioValue4(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetGpioFlag4(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, int pin);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.Ipv4AddressAPI* CreateIpv4AddressApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetIpv4Flag(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetIpv4Flag(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetIpv4EntryCount(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void GetIpv4Entry(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte entryIndex, byte* buffer, int length, uint* extra);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void AddIpv4Entry(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte* buffer, int length, uint extra);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void RemoveIpv4Entry(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte entryIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void GetIpv4Bytes(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetIpv4Bytes(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.IrradCalibrAPI* CreateIrradCalibrApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetIrradCalibration(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode, float* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetIrradCalibrationLength(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int SetIrradCalibration(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode, float* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe float GetIrradCalibrationValue(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetIrradCalibrationValue(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode, float value);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.LampAPI* CreateLampApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetLampEnabled(oceandirect.api.LampAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetLampEnabled(oceandirect.api.LampAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.LedActivityAPI* CreateLedActivityApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetLedActivityEnabled(oceandirect.api.LedActivityAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetLedActivityEnabled(oceandirect.api.LedActivityAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.LightSourceAPI* CreateLightSourceApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetLightSourceCount(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetLightSourceFlag1(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetLightSourceFlag2(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetLightSourceFlag2(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetLightSourceFlag3(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe double GetLightSourceValue(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetLightSourceValue(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex, double value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetLightSourceFlag(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void _invalid_parameter_noinfo_noreturn();
+
+[DllImport("", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.OceanDirectAPI* CreateOceanDirectApi();
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ShutdownApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void GetApiVersionNumbers(oceandirect.api.OceanDirectAPI* instance, uint* major, uint* minor, uint* point);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe double GetApiVersionValue(oceandirect.api.OceanDirectAPI* instance);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void GetApiNumber(oceandirect.api.OceanDirectAPI* instance, uint* value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceCount1(oceandirect.api.OceanDirectAPI* instance);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceCount2(oceandirect.api.OceanDirectAPI* instance);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceCount3(oceandirect.api.OceanDirectAPI* instance);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceIds1(oceandirect.api.OceanDirectAPI* instance, int* ids, uint maxIds);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceIds2(oceandirect.api.OceanDirectAPI* instance, int* ids, uint maxIds);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void DeviceAction1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int AddDeviceLocation(oceandirect.api.OceanDirectAPI* instance, sbyte* first, sbyte* second, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void DeviceAction2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceText1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, sbyte* buffer, uint length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceText2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, sbyte* buffer, uint length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool IsFeatureEnabled(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, FeatureId feature);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceText3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceFlag1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetDeviceFlag1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceFlag2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetDeviceFlag2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArray1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArray2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void FillDeviceArray3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceValue1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceValue1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceValue2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceValue3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceValue4(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe double GetDeviceDouble(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceValue5(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceBytes(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, byte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceValue6(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArray4(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+/// <summary>
+/// count gives the number of SpectrumWithMetadata slots in spectra. Each slot is 24 bytes in this
+/// layout.
+/// </summary>
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetSpectraWithMetadata(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, oceandirect.SpectrumWithMetadata* spectra, int count);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void FillDeviceArray5(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArray6(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArray7(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArrayPair1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArrayTriple1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength, double* third, int thirdLength);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArrayPair2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArray8(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArrayPair3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArrayTriple2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength, double* third, int thirdLength);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceArrayPair4(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe ushort GetDeviceShort1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceShort1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, ushort value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe ushort GetDeviceShort2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceShort2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, ushort value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceValue2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, int value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceValue7(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetDeviceValue3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceValue8(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceValue9(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceValue10(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceValue11(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceValue12(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetDeviceIndices(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int ProcessDeviceArrays1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, int* indices, int indexCount, double* values, int valueCount, double first, double second);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int ProcessDeviceArrays2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, int* indices, int indexCount, double* values, int valueCount);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int ProcessDeviceArray3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, double value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetTextForCode(oceandirect.api.OceanDirectAPI* instance, int code, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetValueForCode(oceandirect.api.OceanDirectAPI* instance, int code);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetDeviceInformationValue5(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.SpectrumWithMetadata* ConstructSpectrum(oceandirect.SpectrumWithMetadata* spectrum);
+
+/// <summary>
+/// The flags argument is passed straight through to the native destructor.
+/// </summary>
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void DeleteSpectrum(oceandirect.SpectrumWithMetadata* spectrum, int flags);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void FillSpectrum(oceandirect.SpectrumWithMetadata* spectrum, double* buffer);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void ReleaseText(sbyte* text);
+
+[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void* @new(uint size);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.NetworkConfigurationAPI* CreateNetworkConfigurationApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetNetworkValue1(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetNetworkValue2(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode, uint interfaceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetNetworkFlag(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode, uint interfaceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetNetworkFlag(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode, uint interfaceIndex, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void InvokeNetworkAction(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode, uint interfaceIndex);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.NonLinearityAPI* CreateNonLinearityApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetNonLinearityArray1(oceandirect.api.NonLinearityAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetNonLinearityArray2(oceandirect.api.NonLinearityAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.OpticalBenchAPI* CreateOpticalBenchApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetOpticalBenchText1(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe ushort GetOpticalBenchShort1(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetOpticalBenchShort1(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, ushort value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetOpticalBenchText2(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetOpticalBenchText2(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetOpticalBenchText3(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetOpticalBenchText3(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe ushort GetOpticalBenchShort2(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetOpticalBenchShort2(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, ushort value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetOpticalBenchText4(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetOpticalBenchText4(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetOpticalBenchText5(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetOpticalBenchText5(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetOpticalBenchText6(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetOpticalBenchText6(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetOpticalBenchText7(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.PixelAPI* CreatePixelApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetPixelCount(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetPixelIndices1(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetPixelIndices2(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetPixelIndices3(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetPixelIndices4(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetPixelIndices(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.RawBusAPI* CreateRawBusApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int TransferRawBus1(oceandirect.api.RawBusAPI* instance, int deviceId, int* errorCode, byte* buffer, uint length, byte endpoint);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int TransferRawBus2(oceandirect.api.RawBusAPI* instance, int deviceId, int* errorCode, byte* buffer, uint length, byte endpoint);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int TransferRawBus3(oceandirect.api.RawBusAPI* instance, int deviceId, int* errorCode, byte* buffer, uint length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int TransferRawBus4(oceandirect.api.RawBusAPI* instance, int deviceId, int* errorCode, byte* buffer, uint length);
+
+/// <summary>
+/// The native side fills a caller-supplied string object through result and returns it. The caller
+/// owns and must destroy it.
+/// </summary>
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe std.aj* GetRawBusText(oceandirect.api.RawBusAPI* instance, std.aj* result, int deviceId, int* errorCode, int value);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.SerialPortAPI* CreateSerialPortApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetSerialPortValue(oceandirect.api.SerialPortAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetSerialPortValue(oceandirect.api.SerialPortAPI* instance, int deviceId, int* errorCode, int value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void InvokeSerialPortAction(oceandirect.api.SerialPortAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.SingleStrobeAPI* CreateSingleStrobeApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetSingleStrobeEnabled(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetSingleStrobeValue1(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetSingleStrobeValue2(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode, uint value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetSingleStrobeEnabled(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue1(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue2(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue3(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue4(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue5(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue6(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue7(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue8(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe uint GetSingleStrobeValue9(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.SpectrumAcquisitionControlAPI* CreateSpectrumAcquisitionControlApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetAcquisitionFlag(oceandirect.api.SpectrumAcquisitionControlAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void AcquisitionAction1(oceandirect.api.SpectrumAcquisitionControlAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void AcquisitionAction2(oceandirect.api.SpectrumAcquisitionControlAPI* instance, int deviceId, int* errorCode);
+
+/// <summary>
+/// The returned pointer refers into the spectrum object, so it is valid only while that object
+/// lives.
+/// </summary>
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe double* GetSpectrumBuffer(oceandirect.SpectrumWithMetadata* spectrum);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetSpectrumLength(oceandirect.SpectrumWithMetadata* spectrum);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe long GetSpectrumTimestamp(oceandirect.SpectrumWithMetadata* spectrum);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.TemperatureAPI* CreateTemperatureApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetTemperatureCount(oceandirect.api.TemperatureAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe double GetTemperature(oceandirect.api.TemperatureAPI* instance, int deviceId, int* errorCode, int sensorIndex);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.ThermoElectricAPI* CreateThermoElectricApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe float GetThermoElectricValue1(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetThermoElectricValue1(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode, float value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetThermoElectricByte(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode, byte value);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetThermoElectricFlag1(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe float GetThermoElectricValue2(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetThermoElectricFlag2(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern unsafe bool GetThermoElectricFlag3(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetThermoElectricFlag(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe oceandirect.api.UserStringAPI* CreateUserStringApi();
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetUserString(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode, int index, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetUserString(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetUserString(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode, int index, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void SetUserString(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
+
+[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int GetUserStringCount(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void** __current_exception_context();
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void terminate();
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void** __current_exception();
+
+[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern unsafe void* _getFiberPtrId();
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void _cexit();
+
+[DllImport("", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void Sleep(uint milliseconds);
+
+[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void abort();
+
+[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void __security_init_cookie();
+
+internal static unsafe void ThrowBadAlloc(std.bad_alloc* self) => ex((std.exception*)self);
+
+internal static unsafe void RaiseBadArrayLength(std.bad_array_new_length* self) => ThrowBadAlloc((std.bad_alloc*)self);
+
+internal static unsafe string PtrToAnsiString(sbyte* text) => Marshal.PtrToStringAnsi((nint)text);
+
+internal static unsafe sbyte* GetStringBuffer(std.aw* self)
+{
+sbyte* buffer = *(sbyte**)self;
+return buffer;
+}
+
+internal static unsafe void FreeStringBuffer(std.aw* self)
+{
+// A zero pointer means nothing was allocated, so there is nothing to free.
+if (*(int*)self != 0)
+{
+std.ay* allocator = GetStringAllocator((std.ax*)self);
+sbyte* buffer = *(sbyte**)self;
+DeallocateBuffer(allocator, buffer);
+}
+}
+
+internal static unsafe std.ay* GetStringAllocator(std.ax* self)
+{
+std.ay* allocator = (std.ay*)self;
+return allocator;
+}
+
+internal static unsafe void DeallocateBuffer(std.ay* self, sbyte* _Ptr) => FreeMemory((void*)_Ptr);
+
+internal static unsafe std.ax* InitStringPair(std.ax* self, std._Zero_then_variadic_args_t __unnamed000, sbyte** value)
+{
+*(int*)self = *(int*)ForwardCharPointer(value);
+return self;
+}
+
+internal static unsafe sbyte** ForwardCharPointer(sbyte** _Arg)
+{
+sbyte** result = _Arg;
+return result;
+}
+
+internal static unsafe int SafeMemcpyChecked(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
+{
+// A zero-length copy always succeeds, even when either pointer is null.
+if (_SourceSize == 0u)
+return 0;
+// A null destination cannot be cleared, so the call reports 22 without touching memory.
+if (_Destination == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+if (_Source != null && _DestinationSize >= _SourceSize)
+{
+memcpy(_Destination, _Source, _SourceSize);
+return 0;
+}
+// On every remaining failure the whole destination is zeroed first. The caller therefore never
+// sees a partial copy.
+memset(_Destination, 0, _DestinationSize);
+// A null source is reported as 22. A non-null source that is larger than the destination falls
+// through to 34; for example, copying 10 bytes into 8 gives 34 with all 8 bytes cleared.
+if (_Source == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+*_errno() = 34;
+_invalid_parameter_noinfo();
+return 34;
+}
+
+/// <summary>
+/// Same contract as SafeMemcpyChecked: 0 on success or for zero length, 22 for a null pointer, 34
+/// for a destination that is too small, and the destination zeroed on any failure after the
+/// null-destination check.
+/// </summary>
+internal static unsafe int SafeMemcpyChecked2(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
+{
+if (_SourceSize == 0u)
+return 0;
+if (_Destination == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+if (_Source != null && _DestinationSize >= _SourceSize)
+{
+memcpy(_Destination, _Source, _SourceSize);
+return 0;
+}
+memset(_Destination, 0, _DestinationSize);
+if (_Source == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+*_errno() = 34;
+_invalid_parameter_noinfo();
+return 34;
+}
+
+/// <summary>
+/// Same contract as SafeMemcpyChecked.
+/// </summary>
+internal static unsafe int SafeMemcpyChecked3(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
+{
+if (_SourceSize == 0u)
+return 0;
+if (_Destination == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+if (_Source != null && _DestinationSize >= _SourceSize)
+{
+memcpy(_Destination, _Source, _SourceSize);
+return 0;
+}
+memset(_Destination, 0, _DestinationSize);
+if (_Source == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+*_errno() = 34;
+_invalid_parameter_noinfo();
+return 34;
+}
+
+/// <summary>
+/// Same contract as SafeMemcpyChecked.
+/// </summary>
+internal static unsafe int SafeMemcpyChecked4(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
+{
+if (_SourceSize == 0u)
+return 0;
+if (_Destination == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+if (_Source != null && _DestinationSize >= _SourceSize)
+{
+memcpy(_Destination, _Source, _SourceSize);
+return 0;
+}
+memset(_Destination, 0, _DestinationSize);
+if (_Source == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+*_errno() = 34;
+_invalid_parameter_noinfo();
+return 34;
+}
+
+internal static int GetMaxSize()
+{
+// This is the upper bound for the vector's element count.
+const int maxSize = int.MaxValue;
+return maxSize;
+}
+
+internal static unsafe void* @new(uint _Size, void* _Where)
+{
+// Placement form: the given address is returned unchanged and nothing is allocated.
+void* result = _Where;
+return result;
+}
+
+internal static unsafe void* AllocateBytes(uint _Bytes) => @new(_Bytes);
+
+internal static unsafe void FreeAlignedBlock(void** _Ptr, uint* _Bytes)
+{
+*(int*)_Bytes = *(int*)_Bytes + 35;
+uint* userBlock = *(uint**)_Ptr;
+// The raw block address is read from the 4-byte slot just below the user pointer, where
+// AllocateAligned stored it.
+uint rawBlock = (uint)(*(int*)((nint)userBlock - 4));
+uint offset = (uint)(*(int*)_Ptr) - rawBlock;
+// A genuine aligned block always has its user pointer 4 to 35 bytes past the raw block, as in
+// 0x1020 against 0x1004, which is 28. Anything outside that range is reported as an invalid
+// parameter.
+if (offset < 4u || offset > 35u)
+{
+_invalid_parameter_noinfo_noreturn();
+}
+*(int*)_Ptr = (int)rawBlock;
+}
+
+internal static unsafe void ResetContainerBase(std._Container_base0* self)
+{
+}
+
+internal static unsafe std._Fake_proxy_ptr_impl* ConstructFakeProxy(std._Fake_proxy_ptr_impl* self, std._Fake_allocator* allocator, std._Container_base0* container) => self;
+
+internal static unsafe void DestroyFakeProxy(std._Fake_proxy_ptr_impl* self)
+{
+}
+
+internal static unsafe int[] CopyToManagedArray(int* memory, int count)
+{
+int index;
+int[] values = null;
+// A null pointer throws even when count is 0.
+if (memory == null)
+throw new ArgumentNullException("memory");
+int[] result;
+// A count of zero or less gives an empty array rather than null, so callers can always index over
+// result.Length.
+if (count <= 0) { result = new int[0]; }
+else
+{
+values = new int[count];
+for (index = 0; index < count; index = index + 1)
+{
+// Elements are read as consecutive 4-byte ints starting at memory. Example: index 3 is read from
+// memory + 12.
+values[index] = *(int*)((nint)memory + index * 4);
+}
+result = values;
+}
+return result;
+}
+
+internal static unsafe int* GetIntBlock(std.bf* self)
+{
+int* block = *(int**)self;
+return block;
+}
+
+internal static unsafe void ReleaseIntBlock(std.bf* self)
+{
+// A null block is skipped, so releasing an empty holder twice is harmless.
+if (*(int*)self != 0)
+{
+std.bp* deleter = GetIntBlockDeleter((std.bo*)self);
+int* block = *(int**)self;
+DeleteIntBlock(deleter, block);
+}
+}
+
+internal static unsafe double* GetDoubleBlock(std.bg* self)
+{
+double* block = *(double**)self;
+return block;
+}
+
+internal static unsafe void ReleaseDoubleBlock(std.bg* self)
+{
+// A null block is skipped here as well. Note that this releases through an 8-byte sized delete
+// rather than FreeMemory.
+if (*(int*)self != 0)
+{
+std.br* deleter = GetDoubleBlockDeleter((std.bq*)self);
+double* block = *(double**)self;
+DeleteDoubleBlock(deleter, block);
+}
+}
+
+internal static unsafe std.bg* GetBufferElement(std.bh* self, uint _Pos)
+{
+std.bg* element;
+std.ce* storage = (std.ce*)self;
+// Element _Pos sits _Pos × 4 bytes past the stored first pointer. No bounds check is made, so _Pos
+// must be less than the element count.
+element = (std.bg*)(*(int*)storage + (int)(_Pos * 4u));
+return element;
+}
+
+internal static unsafe void DestroyBuffer(std.bh* self)
+{
+ClearBuffer(self);
+}
+
+internal static unsafe std.bh* ConstructBuffer(std.bh* self, uint _Count, std.bi* _Al)
+{
+std._One_then_variadic_args_t tag = default;
+ConstructBufferPair((std.ca*)self, tag, _Al);
+hx(self, _Count);
+return self;
+}
+
+internal static unsafe std.bi* SelectBufferAllocator(std.bi* self)
+{
+return self;
+}
+
+internal static unsafe oceandirect.SpectrumWithMetadata* GetSpectrumElement(std.bj* self, uint _Pos)
+{
+oceandirect.SpectrumWithMetadata* element;
+std.cf* storage = (std.cf*)self;
+// Element _Pos sits _Pos × 24 bytes past the first pointer; for example, _Pos 3 is at +72. No
+// bounds check is made.
+element = (oceandirect.SpectrumWithMetadata*)(*(int*)storage + (int)(_Pos * 24u));
+return element;
+}
+
+internal static unsafe oceandirect.SpectrumWithMetadata* GetSpectrumData(std.bj* self)
+{
+oceandirect.SpectrumWithMetadata* data = PassSpectrumPointer(*(oceandirect.SpectrumWithMetadata**)self);
+return data;
+}
+
+internal static unsafe void DestroySpectrumBuffer(std.bj* self)
+{
+ClearSpectrumBuffer(self);
+}
+
+internal static unsafe std.bj* ConstructSpectrumBuffer(std.bj* self, uint _Count, std.bk* _Al)
+{
+std._One_then_variadic_args_t tag = default;
+ConstructSpectrumPair((std.cb*)self, tag, _Al);
+ia(self, _Count);
+return self;
+}
+
+internal static unsafe std.bk* SelectSpectrumAllocator(std.bk* self)
+{
+return self;
+}
+
+internal static unsafe byte* GetByteBlock(std.bl* self)
+{
+byte* block = *(byte**)self;
+return block;
+}
+
+internal static unsafe void ReleaseByteBlock(std.bl* self)
+{
+// A null block is skipped before freeing.
+if (*(int*)self != 0)
+{
+std.bu* deleter = GetBufferProxy((std.bs*)self);
+byte* block = *(byte**)self;
+DeleteByteBlock(deleter, block);
+}
+}
+
+internal static unsafe double* GetDoubleArrayBlock(std.bm* self)
+{
+double* block = *(double**)self;
+return block;
+}
+
+internal static unsafe void ReleaseDoubleArrayBlock(std.bm* self)
+{
+// A null block is skipped before freeing.
+if (*(int*)self != 0)
+{
+std.bw* deleter = GetDoubleArrayDeleter((std.bv*)self);
+double* block = *(double**)self;
+DeleteDoubleArrayBlock(deleter, block);
+}
+}
+
+internal static unsafe int* GetIntArrayBlock(std.bn* self)
+{
+int* block = *(int**)self;
+return block;
+}
+
+internal static unsafe int* GetIntArrayElement(std.bn* self, uint _Idx)
+{
+// The element address is the base plus _Idx × 4. The caller has to keep _Idx inside the block.
+int* element = (int*)(*(int*)self + (int)(_Idx * 4u));
+return element;
+}
+
+internal static unsafe void ReleaseIntArrayBlock(std.bn* self)
+{
+// A null block is skipped before freeing.
+if (*(int*)self != 0)
+{
+std.bz* deleter = GetIntArrayDeleter((std.bx*)self);
+int* block = *(int**)self;
+DeleteIntArrayBlock(deleter, block);
+}
+}
+
+internal static unsafe std.bp* GetIntBlockDeleter(std.bo* self)
+{
+std.bp* deleter = (std.bp*)self;
+return deleter;
+}
+
+internal static unsafe std.br* GetDoubleBlockDeleter(std.bq* self)
+{
+std.br* deleter = (std.br*)self;
+return deleter;
+}
+
+internal static unsafe void DeleteDoubleBlock(std.br* self, double* _Ptr) => delete((void*)_Ptr, 8u);
+
+internal static unsafe void ClearBuffer(std.bh* self)
+{
+std.bg** first;
+std.ce* storage;
+std.bg** end, last; std.bi* allocator = GetBufferAllocator(self);
+storage = (std.ce*)self;
+// The vector is three 4-byte pointers in a row: first element, one past the last element, and end
+// of capacity. This is a 32-bit layout.
+first = (std.bg**)storage;
+last = (std.bg**)((nint)storage + 4);
+end = (std.bg**)((nint)storage + 8);
+ResetContainerBase((std._Container_base0*)storage);
+// An empty vector has first set to null, and clearing it again does nothing. All three pointers
+// are zeroed after the free, so a second clear or a later destroy will not free the block twice.
+if (*(int*)first != 0)
+{
+DestroyRange(*first, *last, allocator);
+// The capacity for the free comes from end − first, shifted right by 2 to count 4-byte elements.
+// Example: 40 bytes of capacity gives 10.
+DeallocateBufferBlock(allocator, *first, (uint)(*(int*)end - *(int*)first >> 2));
+*(int*)first = 0;
+*(int*)last = 0;
+*(int*)end = 0;
+}
+}
+
+internal static unsafe void ClearSpectrumBuffer(std.bj* self)
+{
+oceandirect.SpectrumWithMetadata** first;
+std.cf* storage;
+oceandirect.SpectrumWithMetadata** end, last; std.bk* allocator = GetSpectrumAllocator(self);
+storage = (std.cf*)self;
+first = (oceandirect.SpectrumWithMetadata**)storage;
+last = (oceandirect.SpectrumWithMetadata**)((nint)storage + 4);
+end = (oceandirect.SpectrumWithMetadata**)((nint)storage + 8);
+ResetContainerBase((std._Container_base0*)storage);
+if (*(int*)first != 0)
+{
+// Only the constructed range [first, last) is destroyed. The raw capacity up to end is freed
+// without any per-element teardown.
+DestroyRangeSpectrum(*first, *last, allocator);
+// The capacity here is end − first divided by 24, the size of one SpectrumWithMetadata. Example:
+// 240 bytes gives 10 elements.
+DeallocateSpectrumBlock(allocator, *first, (uint)((*(int*)end - *(int*)first) / 24));
+*(int*)first = 0;
+*(int*)last = 0;
+*(int*)end = 0;
+}
+}
+
+internal static unsafe std.bu* GetBufferProxy(std.bs* self)
+{
+std.bu* deleter = (std.bu*)self;
+return deleter;
+}
+
+internal static unsafe std.bw* GetDoubleArrayDeleter(std.bv* self)
+{
+std.bw* deleter = (std.bw*)self;
+return deleter;
+}
+
+internal static unsafe std.bz* GetIntArrayDeleter(std.bx* self)
+{
+std.bz* deleter = (std.bz*)self;
+return deleter;
+}
+
+internal static unsafe std.bi* GetBufferAllocator(std.bh* self)
+{
+std.bi* allocator = GetBufferPairAllocator((std.ca*)self);
+return allocator;
+}
+
+internal static unsafe void DeallocateBufferBlock(std.bi* self, std.bg* _Ptr, uint _Count) => ii((void*)_Ptr, _Count * 4u);
+
+internal static unsafe std.bk* GetSpectrumAllocator(std.bj* self)
+{
+std.bk* allocator = GetSpectrumPairAllocator((std.cb*)self);
+return allocator;
+}
+
+internal static unsafe void DeallocateSpectrumBlock(std.bk* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => ii((void*)_Ptr, _Count * 24u);
+
+internal static unsafe std.bi* GetBufferPairAllocator(std.ca* self)
+{
+std.bi* allocator = (std.bi*)self;
+return allocator;
+}
+
+internal static unsafe std.bk* GetSpectrumPairAllocator(std.cb* self)
+{
+std.bk* allocator = (std.bk*)self;
+return allocator;
+}
+
+internal static unsafe std.bg* MoveAssignBlock(std.bg* self, std.bg* _Right)
+{
+// Self-assignment is detected first. Without this check, moving a holder into itself would free
+// the block it is about to keep.
+if (self != ForwardBlock(_Right))
+{
+il(self, im(_Right));
+ForwardDoubleDeleter(GetDoubleBlockDeleter((std.bq*)_Right));
+GetDoubleBlockDeleter((std.bq*)self);
+}
+std.bg* result = self;
+return result;
+}
+
+internal static unsafe sbyte* UnwrapCharIterator(sbyte** _It, int _Off)
+{
+sbyte* target = *(sbyte**)_It;
+return target;
+}
+
+internal static unsafe void DeleteIntBlock(std.bp* self, int* _Ptr) => FreeMemory((void*)_Ptr);
+
+internal static unsafe std.ca* ConstructBufferPair(std.ca* self, std._One_then_variadic_args_t __unnamed000, std.bi* _Val1)
+{
+ForwardBufferAllocator(_Val1);
+ResetIntVector((std.ce*)self);
+return self;
+}
+
+internal static unsafe oceandirect.SpectrumWithMetadata* PassSpectrumPointer(oceandirect.SpectrumWithMetadata* _Ptr)
+{
+oceandirect.SpectrumWithMetadata* result = _Ptr;
+return result;
+}
+
+internal static unsafe std.cb* ConstructSpectrumPair(std.cb* self, std._One_then_variadic_args_t __unnamed000, std.bk* _Val1)
+{
+ForwardSpectrumAllocator(_Val1);
+ResetSpectrumVector((std.cf*)self);
+return self;
+}
+
+internal static unsafe void DeleteByteBlock(std.bu* self, byte* _Ptr) => FreeMemory((void*)_Ptr);
+
+internal static unsafe void DeleteDoubleArrayBlock(std.bw* self, double* _Ptr) => FreeMemory((void*)_Ptr);
+
+internal static unsafe void DeleteIntArrayBlock(std.bz* self, int* _Ptr) => FreeMemory((void*)_Ptr);
+
+internal static unsafe void DestroyRange(std.bg* _First, std.bg* _Last, std.bi* _Al)
+{
+while ((nint)_First != (nint)_Last)
+{
+DestroyBlockAt(_Al, AddressOfBlock(_First));
+_First = (std.bg*)((nint)_First + 4);
+}
+}
+
+internal static unsafe void DestroyRangeSpectrum(oceandirect.SpectrumWithMetadata* _First, oceandirect.SpectrumWithMetadata* _Last, std.bk* _Al)
+{
+while ((nint)_First != (nint)_Last)
+{
+jv(_Al, AddressOfSpectrum(_First));
+_First = (oceandirect.SpectrumWithMetadata*)((nint)_First + 24);
+}
+}
+
+internal static unsafe void ReleaseSpectrumBufferGuard(std.cc* self)
+{
+// The guard clears the spectrum vector only while it still holds a pointer to one.
+if (*(int*)self != 0)
+{
+ClearSpectrumBuffer(*(std.bj**)self);
+}
+}
+
+internal static unsafe void ReleaseBufferGuard(std.cd* self)
+{
+// The guard clears the buffer vector only while it still holds a pointer to one.
+if (*(int*)self != 0)
+{
+ClearBuffer(*(std.bh**)self);
+}
+}
+
+internal static unsafe std.ce* ResetIntVector(std.ce* self)
+{
+*(int*)self = 0;
+*(int*)((nint)self + 4) = 0;
+*(int*)((nint)self + 8) = 0;
+return self;
+}
+
+internal static unsafe void ReserveIntCapacity(std.bh* self, uint _Newcapacity)
+{
+if (_Newcapacity > iv(self))
+{
+it();
+}
+// The size check runs first. The new block then replaces the three pointers outright: nothing is
+// copied or freed here, so this only fits a vector that is still empty.
+ReallocateIntStorage(self, _Newcapacity);
+}
+
+internal static unsafe std.cf* ResetSpectrumVector(std.cf* self)
+{
+*(int*)self = 0;
+*(int*)((nint)self + 4) = 0;
+*(int*)((nint)self + 8) = 0;
+return self;
+}
+
+internal static unsafe void ReserveSpectrumCapacity(std.bj* self, uint _Newcapacity)
+{
+if (_Newcapacity > iy(self))
+{
+iw();
+}
+ReallocateSpectrumStorage(self, _Newcapacity);
+}
+
+internal static unsafe void ReallocateIntStorage(std.bh* self, uint _Newcapacity)
+{
+std.bg* block;
+std.ce* storage = (std.ce*)self;
+std.bg** end, last;
+std.bg** first = (std.bg**)storage;
+last = (std.bg**)((nint)storage + 4);
+end = (std.bg**)((nint)storage + 8);
+block = AllocateBlockFor(GetBufferAllocator(self), _Newcapacity);
+*first = block;
+*last = block;
+*(int*)end = (int)((nint)block + (int)_Newcapacity * 4);
+}
+
+internal static unsafe void ReallocateSpectrumStorage(std.bj* self, uint _Newcapacity)
+{
+oceandirect.SpectrumWithMetadata* block;
+std.cf* storage = (std.cf*)self;
+oceandirect.SpectrumWithMetadata** end, last;
+oceandirect.SpectrumWithMetadata** first = (oceandirect.SpectrumWithMetadata**)storage;
+last = (oceandirect.SpectrumWithMetadata**)((nint)storage + 4);
+end = (oceandirect.SpectrumWithMetadata**)((nint)storage + 8);
+block = AllocateSpectrumBlockFor(GetSpectrumAllocator(self), _Newcapacity);
+*first = block;
+*last = block;
+*(int*)end = (int)((nint)block + (int)_Newcapacity * 24);
+}
+
+internal static unsafe std.bi* GetBufferAllocatorFromVector(std.bh* self)
+{
+std.bi* allocator = CastBufferPairAllocator((std.ca*)self);
+return allocator;
+}
+
+internal static unsafe uint GetMaxBlockCount(std.bi* allocator)
+{
+// This matches the overflow limit in ComputeByteCount for 4-byte elements.
+uint maxCount = 1073741823u;
+return maxCount;
+}
+
+internal static unsafe std.bg* AllocateBlockFor(std.bi* self, uint _Count)
+{
+std.bg* block = (std.bg*)AllocateForBytes(ComputeByteCount(_Count));
+return block;
+}
+
+internal static unsafe std.bk* GetSpectrumAllocatorFromVector(std.bj* self)
+{
+std.bk* allocator = CastSpectrumPairAllocator((std.cb*)self);
+return allocator;
+}
+
+internal static unsafe uint GetMaxSpectrumCount(std.bk* allocator)
+{
+// This matches the overflow limit in ComputeByteCountSmall for 24-byte SpectrumWithMetadata
+// elements.
+uint maxCount = 178956970u;
+return maxCount;
+}
+
+internal static unsafe oceandirect.SpectrumWithMetadata* AllocateSpectrumBlockFor(std.bk* self, uint _Count)
+{
+oceandirect.SpectrumWithMetadata* block = (oceandirect.SpectrumWithMetadata*)AllocateForBytes(ComputeByteCountSmall(_Count));
+return block;
+}
+
+internal static unsafe std.bi* CastBufferPairAllocator(std.ca* self)
+{
+std.bi* allocator = (std.bi*)self;
+return allocator;
+}
+
+internal static unsafe std.bk* CastSpectrumPairAllocator(std.cb* self)
+{
+std.bk* allocator = (std.bk*)self;
+return allocator;
+}
+
+internal static unsafe std.bx* InitIntArrayHandle(std.bx* self, std._Zero_then_variadic_args_t __unnamed000, int** value)
+{
+*(int*)self = *(int*)ForwardIntPointer(value);
+return self;
+}
+
+internal static unsafe std.bv* InitDoubleArrayHandle(std.bv* self, std._Zero_then_variadic_args_t __unnamed000, double** value)
+{
+*(int*)self = *(int*)ForwardDoublePointer(value);
+return self;
+}
+
+internal static unsafe std.bs* InitByteHandle(std.bs* self, std._Zero_then_variadic_args_t __unnamed000, byte** value)
+{
+*(int*)self = *(int*)ForwardBytePointer(value);
+return self;
+}
+
+internal static unsafe std.bq* InitDoubleHandle(std.bq* self, std._Zero_then_variadic_args_t __unnamed000, double** value)
+{
+*(int*)self = *(int*)ForwardDoublePointer(value);
+return self;
+}
+
+internal static unsafe std.bg* ForwardBlock(std.bg* _Val)
+{
+return _Val;
+}
+
+internal static unsafe std.br* ForwardDoubleDeleter(std.br* _Arg) => _Arg;
+
+internal static unsafe std.bo* InitIntHandle(std.bo* self, std._Zero_then_variadic_args_t __unnamed000, int** value)
+{
+*(int*)self = *(int*)ForwardIntPointerAlt(value);
+return self;
+}
+
+internal static unsafe sbyte* GetCharPointer(sbyte** _Val)
+{
+sbyte* value = *(sbyte**)_Val;
+return value;
+}
+
+internal static unsafe void SeekCharIterator(sbyte** _It, sbyte** _UIt)
+{
+*(int*)_It = *(int*)ForwardCharPointerAlt(_UIt);
+}
+
+internal static unsafe void SeekCharIteratorDirect(sbyte** _It, sbyte** _UIt)
+{
+*(int*)_It = *(int*)ForwardCharPointer(_UIt);
+}
+
+internal static unsafe std.bi* ForwardBufferAllocator(std.bi* _Arg)
+{
+return _Arg;
+}
+
+internal static unsafe std.bk* ForwardSpectrumAllocator(std.bk* _Arg) => _Arg;
+
+internal static unsafe std.bg* AddressOfBlock(std.bg* _Ptr)
+{
+return _Ptr;
+}
+
+/// <summary>
+/// The element is destroyed without freeing its 4-byte slot, because that storage belongs to the
+/// vector.
+/// </summary>
+internal static unsafe void DestroyBlockAt(std.bi* __unnamed000, std.bg* _Ptr) => DeallocateDoubleBlock(_Ptr, 0u);
+
+internal static unsafe oceandirect.SpectrumWithMetadata* AddressOfSpectrum(oceandirect.SpectrumWithMetadata* _Ptr) => _Ptr;
+
+internal static unsafe double* ExchangeDoublePointer(double** _Val, double** _New_val)
+{
+// The old pointer is read before the slot is overwritten, and that old value is returned to the
+// caller.
+double* previous = *_Val;
+*(int*)_Val = *(int*)_New_val;
+double* result = previous;
+return result;
+}
+
+internal static unsafe double* ExchangeDoublePointerRaw(double** _Val, void** _New_val)
+{
+double* previous = *_Val;
+*(int*)_Val = *(int*)_New_val;
+double* result = previous;
+return result;
+}
+
+internal static unsafe uint* SmallerOf(uint* _Left, uint* _Right)
+{
+uint* smaller;
+// On a tie the left pointer is returned.
+if (*_Right < *_Left)
+{
+smaller = _Right;
+}
+else
+smaller = _Left;
+uint* result = smaller;
+return result;
+}
+
+internal static uint ComputeByteCount(uint _Count)
+{
+// 1073741823 is the largest count whose byte size, count × 4, still fits in a uint: 1073741823 × 4
+// = 4294967292. Larger counts go to fw() before the multiply can wrap.
+if (_Count > 1073741823u)
+fw();
+uint byteCount = _Count * 4u;
+return byteCount;
+}
+
+internal static unsafe void* AllocateForBytes(uint _Bytes)
+{
+void* block;
+// Requests of 4096 bytes or more take the 32-byte-aligned path, which must be released through
+// FreeAlignedBlock. Smaller requests use a plain allocation. A zero-byte request returns null and
+// allocates nothing.
+if (_Bytes >= 4096u) { block = AllocateAligned(_Bytes); }
+else
+if (_Bytes != 0u)
+{
+block = AllocateBytes(_Bytes);
+}
+else
+block = null;
+return block;
+}
+
+internal static uint ComputeByteCountSmall(uint _Count)
+{
+// 178956970 × 24 = 4294967280 is the last product that fits in a uint. Any larger spectrum count
+// would wrap, so it goes to fw() first.
+if (_Count > 178956970u)
+fw();
+uint byteCount = _Count * 24u;
+return byteCount;
+}
+
+internal static unsafe void* DeallocateDoubleBlock(std.bg* self, uint flags)
+{
+ReleaseDoubleBlock(self);
+// Bit 1 of flags also frees the 4-byte holder itself. Without that bit, only the block it owns is
+// released.
+if ((flags & 1u) != 0u)
+delete((void*)self, 4u);
+void* result = (void*)self;
+return result;
+}
+
+internal static unsafe oceandirect.SpectrumWithMetadata* CommitSpectrumBackout(std.cg* self)
+{
+*(int*)self = *(int*)((nint)self + 4);
+oceandirect.SpectrumWithMetadata* last = *(oceandirect.SpectrumWithMetadata**)((nint)self + 4);
+return last;
+}
+
+internal static unsafe void RollbackSpectrumBackout(std.cg* self)
+{
+// On failure, every element built so far, [first, last), is destroyed. Elements already handed off
+// by a commit are left alone.
+DestroyRangeSpectrum(*(oceandirect.SpectrumWithMetadata**)self, *(oceandirect.SpectrumWithMetadata**)((nint)self + 4), *(std.bk**)((nint)self + 8));
+}
+
+/// <summary>
+/// The backout guard holds first, last and allocator at offsets 0, 4 and 8. first and last start
+/// equal, so an unused guard covers an empty range.
+/// </summary>
+internal static unsafe std.cg* InitSpectrumBackout(std.cg* self, oceandirect.SpectrumWithMetadata* _Dest, std.bk* _Al_)
+{
+*(oceandirect.SpectrumWithMetadata**)self = _Dest;
+*(oceandirect.SpectrumWithMetadata**)((nint)self + 4) = _Dest;
+*(std.bk**)((nint)self + 8) = _Al_;
+return self;
+}
+
+internal static unsafe std.bg* CommitBlockBackout(std.ch* self)
+{
+*(int*)self = *(int*)((nint)self + 4);
+std.bg* last = *(std.bg**)((nint)self + 4);
+return last;
+}
+
+internal static unsafe void RollbackBlockBackout(std.ch* self)
+{
+DestroyRange(*(std.bg**)self, *(std.bg**)((nint)self + 4), *(std.bi**)((nint)self + 8));
+}
+
+/// <summary>
+/// This guard has the same layout as the spectrum guard, but it steps 4 bytes per element.
+/// </summary>
+internal static unsafe std.ch* InitBlockBackout(std.ch* self, std.bg* _Dest, std.bi* _Al_)
+{
+*(std.bg**)self = _Dest;
+*(std.bg**)((nint)self + 4) = _Dest;
+*(std.bi**)((nint)self + 8) = _Al_;
+return self;
+}
+
+internal static unsafe int** ForwardIntPointer(int** _Arg) => _Arg;
+
+internal static unsafe double** ForwardDoublePointer(double** _Arg) => _Arg;
+
+internal static unsafe byte** ForwardBytePointer(byte** _Arg) => _Arg;
+
+internal static unsafe int** ForwardIntPointerAlt(int** _Arg) => _Arg;
+
+internal static unsafe sbyte** ForwardCharPointerAlt(sbyte** _Arg) => _Arg;
+
+internal static unsafe void EmplaceBlockBackout(std.ch* self)
+{
+std.bg* slot = AddressOfBlock(*(std.bg**)((nint)self + 4));
+// The slot is constructed before last moves forward, so a throwing constructor leaves last
+// pointing only past fully built elements.
+ConstructBlockAt(*(std.bi**)((nint)self + 8), slot);
+*(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 4;
+}
+
+internal static unsafe void EmplaceSpectrumBackout(std.cg* self)
+{
+oceandirect.SpectrumWithMetadata* slot = AddressOfSpectrum(*(oceandirect.SpectrumWithMetadata**)((nint)self + 4));
+ConstructSpectrumAt(*(std.bk**)((nint)self + 8), slot);
+*(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 24;
+}
+
+internal static unsafe void* AllocateAligned(uint _Bytes)
+{
+// 35 extra bytes leave room for a 32-byte alignment step plus a 4-byte slot that holds the raw
+// pointer. If the sum wraps around (_Bytes near 4294967295), blockSize comes out no larger than
+// _Bytes and fw() is called.
+uint blockSize = _Bytes + 35u;
+if (blockSize <= _Bytes) fw();
+uint rawBlock = (uint)AllocateBytes(blockSize);
+if (rawBlock == 0u) { _invalid_parameter_noinfo_noreturn(); }
+// Rounding raw + 35 down to a multiple of 32 gives a 32-aligned address that is at least 4 bytes
+// past raw. Example: raw 0x1004 gives 0x1027, rounded down to 0x1020, an offset of 28.
+void* aligned = (void*)((rawBlock + 35u) & 4294967264u);
+*(int*)((nint)aligned - 4) = (int)rawBlock;
+return aligned;
+}
+
+/// <summary>
+/// Placement construction builds an empty holder in a slot the vector already owns. No new memory
+/// is allocated.
+/// </summary>
+internal static unsafe void ConstructBlockAt(std.bi* __unnamed000, std.bg* _Ptr) { ConstructEmptyBlock((std.bg*)@new(4u, VoidOfBlock(_Ptr))); }
+
+/// <summary>
+/// Placement construction builds a SpectrumWithMetadata in an existing 24-byte slot.
+/// </summary>
+internal static unsafe void ConstructSpectrumAt(std.bk* __unnamed000, oceandirect.SpectrumWithMetadata* _Ptr) { ConstructSpectrum((oceandirect.SpectrumWithMetadata*)@new(24u, VoidOfSpectrum(_Ptr))); }
+
+internal static unsafe void* VoidOfBlock(std.bg* _It)
+{
+void* result = (void*)_It;
+return result;
+}
+
+internal static unsafe std.bg* ConstructEmptyBlock(std.bg* self)
+{
+std._Zero_then_variadic_args_t tag = default;
+ClearBlockHandle((std.bq*)self, tag);
+return self;
+}
+
+internal static unsafe void* VoidOfSpectrum(oceandirect.SpectrumWithMetadata* _It) => (void*)_It;
+
+internal static unsafe std.bq* ClearBlockHandle(std.bq* self, std._Zero_then_variadic_args_t tag)
+{
+*(int*)self = 0;
+return self;
+}
+
+/// <summary>
+/// Same contract as SafeMemcpyChecked.
+/// </summary>
+internal static unsafe int SafeMemcpyChecked5(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
+{
+if (_SourceSize == 0u)
+return 0;
+if (_Destination == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+if (_Source != null && _DestinationSize >= _SourceSize)
+{
+memcpy(_Destination, _Source, _SourceSize);
+return 0;
+}
+memset(_Destination, 0, _DestinationSize);
+if (_Source == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+*_errno() = 34;
+_invalid_parameter_noinfo();
+return 34;
+}
+
+/// <summary>
+/// Same contract as SafeMemcpyChecked.
+/// </summary>
+internal static unsafe int SafeMemcpyChecked6(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
+{
+if (_SourceSize == 0u)
+return 0;
+if (_Destination == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+if (_Source != null && _DestinationSize >= _SourceSize)
+{
+memcpy(_Destination, _Source, _SourceSize);
+return 0;
+}
+memset(_Destination, 0, _DestinationSize);
+if (_Source == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+*_errno() = 34;
+_invalid_parameter_noinfo();
+return 34;
+}
+
+/// <summary>
+/// Same contract as SafeMemcpyChecked.
+/// </summary>
+internal static unsafe int SafeMemcpyChecked7(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
+{
+if (_SourceSize == 0u)
+return 0;
+if (_Destination == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+if (_Source != null && _DestinationSize >= _SourceSize)
+{
+memcpy(_Destination, _Source, _SourceSize);
+return 0;
+}
+memset(_Destination, 0, _DestinationSize);
+if (_Source == null)
+{
+*_errno() = 22;
+_invalid_parameter_noinfo();
+return 22;
+}
+*_errno() = 34;
+_invalid_parameter_noinfo();
+return 34;
+}
+
+internal static unsafe sbyte* GetStringChars(std.aj* self)
+{
+sbyte* chars = GetStringPointer((std.al*)self);
+return chars;
+}
+
+internal static unsafe void DestroyStringStorage(std.ak* self) { DestroyStringValue((std.al*)self); }
+
+internal static unsafe void DestroyStringValue(std.al* self) { DestroyStringBox((std.al._Bxty*)self); }
+
+internal static unsafe std.am* GetStringCharAllocator(std.aj* self)
+{
+std.am* allocator = CastStringAllocator((std.ak*)self);
+return allocator;
+}
+
+internal static unsafe void DestroyStringBox(std.al._Bxty* self)
+{
+}
+
+internal static unsafe sbyte* GetStringPointer(std.al* self)
+{
+sbyte* chars = (sbyte*)self;
+// Large strings return the heap pointer. Small strings return the inline buffer address, which is
+// self itself.
+if (IsLargeString(self))
+{
+chars = PassCharPointer(*(sbyte**)self);
+}
+sbyte* result = chars;
+return result;
+}
+
+internal static unsafe std.am* CastStringAllocator(std.ak* self)
+{
+std.am* allocator = (std.am*)self;
+return allocator;
+}
+
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool IsLargeString(std.al* self)
+{
+int large;
+// A capacity of 16 or more, stored at offset 20, means the characters live on the heap and the
+// first field is a pointer. Below 16 the characters sit inline at the start of the object.
+if (16u <= (uint)(*(int*)((nint)self + 20))) { large = 1; }
+else
+large = 0;
+bool result = large != 0;
+return result;
+}
+
+internal static unsafe void DeallocateChars(std.am* self, sbyte* _Ptr, uint _Count) { ii((void*)_Ptr, _Count); }
+
+internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right) { *_Left = *_Right; }
+
+internal static unsafe void DestroyCharPointer(sbyte** _Obj) { }
+
+internal static unsafe sbyte* PassCharPointer(sbyte* _Ptr) => _Ptr;
+
+[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+[SecurityCritical]
+[SecurityPermission(SecurityAction.Assert, UnmanagedCode = true)]
+internal static unsafe int ExitExceptionFilter(_EXCEPTION_POINTERS* pExPtrs)
+{
+// The first field of the exception pointers block is the exception record, and its first 4 bytes
+// hold the exception code compared below. Records with any other code get 0, so the search moves
+// on to other handlers.
+EHExceptionRecord* record = *(EHExceptionRecord**)pExPtrs;
+if (*(int*)record != -529697949)
+{
+return 0;
+}
+*__current_exception() = record;
+void* context = *(void**)((nint)pExPtrs + 4);
+*__current_exception_context() = context;
+terminate();
+// terminate() is not expected to return. This return only satisfies the signature.
+return 0;
+}
+
+internal static void ThrowNestedHandlerException(Exception innerException, Exception nestedException)
+{
+throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+}
+
+internal static void ThrowModuleLoadException(string errorMessage)
+{
+throw new b.ModuleLoadException(errorMessage);
+}
+
+internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
+{
+throw new b.ModuleLoadException(errorMessage, innerException);
+}
+
+internal static void RegisterUninitializer(EventHandler handler)
+{
+b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+}
+
+[SecuritySafeCritical]
+internal static unsafe Guid ToGuid(_GUID* guid)
+{
+// Native GUID layout: a 4-byte first field, 2-byte fields at offsets 4 and 6, and single bytes at
+// offsets 8 through 15.
+Guid result = new Guid(*(uint*)((_GUID*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
+return result;
+}
+
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool __scrt_is_safe_for_managed_code()
+{
+bool isSafe;
+// Managed code is refused while the recorded DLL entry reason is 0 or 1. Every other reason counts
+// as safe.
+uint reason = __scrt_native_dllmain_reason;
+if (reason == 0 || reason == 1)
+{
+isSafe = false;
+}
+else
+isSafe = true;
+return isSafe;
+}
+
+[SecuritySafeCritical]
+internal static unsafe int KeepManagedAlive(void* cookie)
+{
+// The value passed to KeepAlive is a constant. The call always returns 0.
+GC.KeepAlive(int.MaxValue);
+return 0;
+}
+
+[return: MarshalAs(UnmanagedType.U1)]
+[SecuritySafeCritical]
+internal static bool ShouldRunManagedExit() => (lw() && !IsNativeStartupActive) || (lx() && !IsNativeStartupFinished && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
+
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool IsManagedStartupDone() => IsSafeForManagedCode;
+
+internal static void ResetUnloadEnabled() => UnloadEnabled = 0;
+
+internal static void ResetUnloadSignaled() => UnloadSignaled = 0;
+
+internal static void ResetShutdownStarted() => ShutdownStarted = false;
+
+internal static void ResetRegistrationProgress() => RegistrationProgress = b.Progress.NotStarted;
+
+internal static void ResetUnloadProgress() => UnloadProgress = b.Progress.NotStarted;
+
+internal static void ResetPrimaryLoadProgress() => PrimaryLoadProgress = b.Progress.NotStarted;
+
+internal static void ResetSecondaryLoadProgress() => SecondaryLoadProgress = b.Progress.NotStarted;
+
+[SecuritySafeCritical]
+internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* support)
+{
+// This message is set before ma() runs, so a failure while setting up the default appdomain is
+// reported with this text.
+SetHandleMessage((GcHandleSlot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+ma();
+}
+
+[DebuggerStepThrough]
+[SecurityCritical]
+internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* support)
+{
+// The unload handler is registered only after the failure message is updated, so a registration
+// error names this stage.
+SetHandleMessage((GcHandleSlot*)support, "The C++ module failed to load during registration for the unload events.\n");
+RegisterUninitializer(new EventHandler(OnModuleUnload));
+}
+
+[SecurityCritical]
+internal static void RunAppExitCallback() => _app_exit_callback();
+
+[SecurityCritical]
+internal static unsafe int RunExitCallbacks(void* cookie)
+{
+// The exit callbacks run first. The CRT is shut down with _cexit only if it was started, and the
+// native startup state goes back to uninitialized so a later start can begin clean.
+_exit_callback();
+IsNativeStartupActive = false;
+if (IsCrtStarted)
+{
+_cexit();
+__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
+IsCrtStarted = false;
+}
+// Both startup flags end up false whether or not the CRT was running.
+IsNativeStartupFinished = false;
+return 0;
+}
+
+[PrePrepareMethod]
+[SecurityCritical]
+[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+internal static void OnModuleUnload(object sender, EventArgs e)
+{
+// The handler does nothing until UnloadEnabled is non-zero. The exchange lets only the first call
+// per module do the work, so a second unload event cannot decrement the count twice.
+if (UnloadEnabled != 0 && Interlocked.Exchange(ref UnloadSignaled, 1) == 0)
+{
+// The decrement happens before the app exit callbacks run. Only the last outstanding module, the
+// one reaching zero, goes on to mr().
+bool isLast = Interlocked.Decrement(ref PendingUnloadCount) == 0;
+RunAppExitCallback();
+if (isLast)
+mr();
+}
+}
+
+[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+[SecurityCritical]
+[DebuggerStepThrough]
+internal static unsafe void FinalizeUnloadAfterFailure(b.LanguageSupport* support, Exception innerException)
+{
+try
+{
+// This undoes the load's count after a failure, in the same order as OnModuleUnload: decrement,
+// run the exit callbacks, then mr() only for the last module.
+bool isLast = Interlocked.Decrement(ref PendingUnloadCount) == 0;
+RunAppExitCallback();
+if (isLast)
+mr();
+}
+catch (Exception nestedException) { ThrowNestedHandlerException(innerException, nestedException); }
+catch
+{
+ThrowNestedHandlerException(innerException, null);
+}
+}
+
+[SecurityCritical]
+internal static unsafe b.LanguageSupport* AllocGcHandleSlot(b.LanguageSupport* support)
+{
+AllocHandleSlot((GcHandleSlot*)support);
+return support;
+}
+
+[SecurityCritical]
+internal static unsafe void FreeGcHandleSlot(b.LanguageSupport* support) => FreeHandleSlot((GcHandleSlot*)support);
+
+[DebuggerStepThrough]
+[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+[SecurityCritical]
+internal static unsafe void LoadModuleSafely(b.LanguageSupport* support)
+{
+bool registered = false;
+// The increment runs inside the finally of an empty try, so a thread abort cannot land between
+// bumping PendingUnloadCount and setting registered. The catch blocks rely on that flag to undo
+// exactly one count.
+RuntimeHelpers.PrepareConstrainedRegions();
+try
+{
+// The handle's message is replaced before each stage, so the ModuleLoadException built in the
+// catch blocks names the stage that failed.
+SetHandleMessage((GcHandleSlot*)support, "The C++ module failed to load.\n");
+RuntimeHelpers.PrepareConstrainedRegions();
+try { }
+finally
+{
+// Every successful load adds one pending unload. OnModuleUnload and FinalizeUnloadAfterFailure
+// each take one away, and only the caller that brings the count to zero runs mr().
+Interlocked.Increment(ref PendingUnloadCount);
+registered = true;
+}
+mo(support);
+}
+catch (Exception ex)
+{
+// The count is undone only when it was actually taken; otherwise a failed load would unbalance
+// PendingUnloadCount. The load exception is still thrown afterwards with the stage message.
+if (registered) FinalizeUnloadAfterFailure(support, ex);
+ThrowModuleLoadException(GetHandleMessage((GcHandleSlot*)support), ex);
+}
+catch
+{
+// This branch catches non-CLS exceptions. There is no managed exception object to wrap, so null
+// goes in as the inner exception.
+if (registered) FinalizeUnloadAfterFailure(support, null);
+ThrowModuleLoadException(GetHandleMessage((GcHandleSlot*)support), (Exception)null);
+}
+}
+
+[SecuritySafeCritical]
+internal static unsafe string GetHandleMessage(GcHandleSlot* slot)
+{
+// The slot holds the GCHandle as a 4-byte value, which matches the 32-bit layout used throughout
+// this file.
+nint handlePointer = new IntPtr(*(int*)slot);
+GCHandle handle = (GCHandle)handlePointer;
+return (string)handle.Target;
+}
+
+[SecurityCritical]
+[DebuggerStepThrough]
+internal static unsafe GcHandleSlot* SetHandleMessage(GcHandleSlot* slot, string message)
+{
+nint handlePointer = new IntPtr(*(int*)slot);
+GCHandle handle = (GCHandle)handlePointer;
+handle.Target = message;
+return slot;
+}
+
+[DebuggerStepThrough]
+[SecurityCritical]
+internal static unsafe void FreeHandleSlot(GcHandleSlot* slot)
+{
+nint handlePointer = new IntPtr(*(int*)slot);
+GCHandle handle = (GCHandle)handlePointer;
+// The slot is zeroed after the handle is freed, so the slot never keeps a handle that has already
+// been released.
+handle.Free();
+*(int*)slot = 0;
+}
+
+[SecuritySafeCritical]
+[DebuggerStepThrough]
+internal static unsafe GcHandleSlot* AllocHandleSlot(GcHandleSlot* slot)
+{
+// The handle starts with a null target. SetHandleMessage later fills in the stage text, so it must
+// run after this.
+IntPtr handlePointer = (nint)GCHandle.Alloc(null);
+*(void**)slot = handlePointer.ToPointer();
+return slot;
+}
+
+[DebuggerStepThrough]
+[SecurityCritical]
+internal static unsafe ValueType GetManagedValue()
+{
+if (ManagedValueHandle != null)
+{
+nint handlePointer = new IntPtr(ManagedValueHandle);
+return (ValueType)GCHandle.FromIntPtr(handlePointer);
+}
+return null;
+}
+
+[SecurityCritical]
+[DebuggerStepThrough]
+internal static unsafe void SetManagedValue(object value)
+{
+// The stored handle is cleared before nd() stores the new value.
+ManagedValueHandle = null;
+nd(value);
+}
+
+[SecurityCritical]
+[DebuggerStepThrough]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool HasManagedValue()
+{
+return ne() != null;
+}
+
+[SecurityCritical]
+[DebuggerStepThrough]
+internal static void IncrementInitDepth()
+{
+// The first entry creates the managed value and resets the depth to 0, so the count always starts
+// from a fresh object.
+if (!HasManagedValue())
+{
+SetManagedValue(new object());
+InitDepth = 0;
+}
+InitDepth = InitDepth + 1;
+}
+
+[DebuggerStepThrough]
+[SecurityCritical]
+internal static void DecrementInitDepth()
+{
+InitDepth = InitDepth - 1;
+// Only the outermost exit, the one that brings the depth back to 0, calls nf(). Nested exits just
+// count down.
+if (InitDepth == 0) nf();
+}
+
+[SecurityCritical]
+[DebuggerStepThrough]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool TryEnterInit()
+{
+// The depth is raised before the check, so every call must be paired with LeaveInit whatever this
+// returns.
+IncrementInitDepth();
+return HasManagedValue();
+}
+
+[DebuggerStepThrough]
+[SecurityCritical]
+internal static void LeaveInit() => DecrementInitDepth();
+
+[DebuggerStepThrough]
+[SecurityCritical]
+internal static unsafe int _initatexit_m()
+{
+bool expected = true;
+int result = 0;
+if (TryEnterInit() == expected)
+{
+IntPtr block = Marshal.AllocHGlobal(128);
+// The list pointer is kept encoded, so it has to pass through DecodePointer before it is read. The
+// 128 bytes hold 32 entries of 4 bytes each, which is why the size is set to 32.
+AtExitBeginPointer = (delegate*<void>*)EncodePointer(block.ToPointer());
+// The current position starts equal to the beginning, so the list starts empty.
+AtExitCurrentPointer = AtExitBeginPointer;
+AtExitListSize = 32u;
+// 1 is returned only when TryEnterInit succeeds. Otherwise no list is allocated and the result
+// stays 0.
+result = 1;
+}
+return result;
+}
+
+[DebuggerStepThrough]
+[SecurityCritical]
+internal static unsafe int _initatexit_app_domain()
+{
+bool expected = true;
+// This sets up the app-domain exit list in the same way: 128 bytes for 32 encoded entries, with
+// begin and end equal so the list starts empty.
+if (TryEnterInit() == expected)
+{
+IntPtr block = Marshal.AllocHGlobal(128);
+__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(block.ToPointer());
+__onexitend_app_domain = __onexitbegin_app_domain;
+__exit_list_size_app_domain = 32u;
+}
+// Unlike _initatexit_m, this returns 1 even when TryEnterInit fails and no list was allocated.
+return 1;
+}
+
+[DebuggerStepThrough]
+internal static ModuleHandle GetCurrentModuleHandle() { return typeof(b.ThisModule).Module.ModuleHandle; }
+
+[DebuggerStepThrough]
+[SecurityCritical]
+internal static unsafe delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
+{
+IntPtr functionPointer;
+RuntimeMethodHandle methodHandle;
+ModuleHandle module = GetCurrentModuleHandle();
+// The function pointer passed in is really a metadata token. It is resolved against this module
+// and then turned into a real entry point.
+methodHandle = module.ResolveMethodHandle((int)(nint)(void*)methodToken);
+functionPointer = methodHandle.GetFunctionPointer();
+return (delegate*<void*>)functionPointer.ToPointer();
+}
+}

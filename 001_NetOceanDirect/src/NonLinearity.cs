@@ -1,0 +1,55 @@
+using System.Runtime.InteropServices;
+
+namespace NetOceanDirect
+{
+    /// <summary>
+    /// Shared wrapper for the nonlinearity API. Disposing it affects every holder of the instance.
+    /// </summary>
+    public unsafe class NonLinearity : NonLinearityBase
+    {
+        private static NonLinearity linear;
+
+        private NonLinearity() : base(Module1.CreateNonLinearityApi())
+        {
+        }
+
+        private void Dispose1()
+        {
+            
+        }
+
+        /// <summary>
+        /// Lazy creation with no lock. Concurrent first calls may each create an instance.
+        /// </summary>
+        public static NonLinearity getInstance()
+        {
+            if (linear == null)
+            {
+                linear = new NonLinearity();
+            }
+            return linear;
+        }
+
+        /// <summary>
+        /// The finally block ensures the base release runs even when this class's own cleanup
+        /// throws.
+        /// </summary>
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                try
+                {
+                    Dispose1();
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+                return;
+            }
+            base.Dispose(false);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace NetOceanDirect
+{
+    public partial class ThermoElectricBase : IDisposable
+    {
+        /// <summary>
+        /// Native cooler interface owned by this wrapper. Released on dispose or finalization.
+        /// </summary>
+        protected unsafe oceandirect.api.ThermoElectricAPI* m_Instance;
+
+        private void Dispose1()
+        {
+            this.ReleaseUnmanagedResources();
+        }
+
+        /// <summary>
+        /// The flag marks explicit disposal versus finalization, and each path releases the native
+        /// interface.
+        /// </summary>
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                this.Dispose1();
+                return;
+            }
+            this.ReleaseUnmanagedResources();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Suppressed after release so the finalizer cannot free the pointer again.
+            GC.SuppressFinalize(this);
+            GC.KeepAlive(this);
+        }
+
+        public unsafe ThermoElectricBase(oceandirect.api.ThermoElectricAPI* instance)
+        {
+            this.m_Instance = instance;
+        }
+    }
+}
