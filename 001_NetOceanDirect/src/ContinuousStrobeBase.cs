@@ -17,6 +17,20 @@ namespace NetOceanDirect
         }
 
         /// <summary>
+        /// Shared release step for both the explicit dispose path and the finalizer path.
+        /// </summary>
+        private unsafe void ReleaseUnmanagedResources()
+        {
+            // The null guard skips the delete when no native interface was supplied.
+            if (m_Instance != null)
+            {
+               Module1.delete(m_Instance, 1U);
+            }
+            // Keeps this wrapper alive until the native delete has returned.
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
         /// A true argument means an explicit Dispose call and false means the finalizer. Both paths
         /// release the native interface.
         /// </summary>

@@ -71,16 +71,17 @@ public static extern unsafe void* DecodePointer(void* _Ptr);
 [SecurityCritical]
 public static extern unsafe void* EncodePointer(void* _Ptr);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.Advance* CreateAdvanceApi();
 
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void delete(void* block, uint size);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void __std_exception_copy(__std_exception_data* source, __std_exception_data* destination);
@@ -89,12 +90,12 @@ internal static extern unsafe void __std_exception_copy(__std_exception_data* so
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void FreeMemory(void* block, uint size);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void __std_exception_destroy(__std_exception_data* data);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.AutoNullingAPI* CreateAutoNullingApi();
@@ -103,87 +104,87 @@ internal static extern unsafe oceandirect.api.AutoNullingAPI* CreateAutoNullingA
 /// ThisCall entry: the instance pointer travels as the implicit this. The SDK writes any failure
 /// into *errorCode, so that value must be checked after each call.
 /// </summary>
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetAutoNullingValue1(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetAutoNullingValue2(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetAutoNullingValue2(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode, int value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetAutoNullingValue3(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetAutoNullingValue3(oceandirect.api.AutoNullingAPI* instance, int deviceId, int* errorCode, int value);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.BackToBackAPI* CreateBackToBackApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetBackToBackValue(oceandirect.api.BackToBackAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetBackToBackValue(oceandirect.api.BackToBackAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.BinningAPI* CreateBinningApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetBinningValue1(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode, byte value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe byte GetBinningValue1(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void InvokeBinningAction(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetBinningValue2(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode, byte value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe byte GetBinningValue2(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe byte GetBinningValue3(oceandirect.api.BinningAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.ContinuousStrobeAPI* CreateContinuousStrobeApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetContinuousStrobeValue1(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
@@ -192,88 +193,88 @@ internal static extern unsafe uint GetContinuousStrobeValue1(oceandirect.api.Con
 /// Return is marshaled as U1, one byte, to match a native bool. The default four-byte BOOL would
 /// read stray bits.
 /// </summary>
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetContinuousStrobeEnabled(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetContinuousStrobeValue2(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetContinuousStrobeValue3(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetContinuousStrobeValue4(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetContinuousStrobeValue5(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetContinuousStrobeEnabled(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetContinuousStrobeValue1(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetContinuousStrobeValue2(oceandirect.api.ContinuousStrobeAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.DataBufferAPI* CreateDataBufferApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void InvokeDataBufferAction(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDataBufferValue1(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDataBufferValue2(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDataBufferValue3(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDataBufferValue4(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDataBufferValue(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDataBufferEnabled(oceandirect.api.DataBufferAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
@@ -283,7 +284,7 @@ internal static extern unsafe bool GetDataBufferEnabled(oceandirect.api.DataBuff
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void* AllocateMemory(uint size);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.DeviceAliasAPI* CreateDeviceAliasApi();
@@ -292,12 +293,12 @@ internal static extern unsafe oceandirect.api.DeviceAliasAPI* CreateDeviceAliasA
 /// The buffer and its length come from the caller. The return value is an int count from the native
 /// call.
 /// </summary>
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceAlias(oceandirect.api.DeviceAliasAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceAlias(oceandirect.api.DeviceAliasAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
@@ -306,576 +307,576 @@ internal static extern unsafe void SetDeviceAlias(oceandirect.api.DeviceAliasAPI
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void FreeMemory(void* block);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void* memset(void* destination, int value, uint count);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int* _errno();
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.DeviceInformationAPI* CreateDeviceInformationApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void InvokeDeviceInformationAction(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe ushort GetDeviceInformationValue1(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe ushort GetDeviceInformationValue2(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe ushort GetDeviceInformationValue3(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe ushort GetDeviceInformationValue4(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceInformationText1(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceInformationText2(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceInformationText3(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceInformationText3(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceInformationText4(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceInformationText4(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceInformationValues(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode, uint* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void _invalid_parameter_noinfo();
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void* memcpy(void* destination, void* source, uint count);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.DeviceRevisionAPI* CreateDeviceRevisionApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceRevisionText1(oceandirect.api.DeviceRevisionAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceRevisionText2(oceandirect.api.DeviceRevisionAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceRevisionText3(oceandirect.api.DeviceRevisionAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.DHCPServerConfigurationAPI* CreateDhcpServerConfigurationApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetDhcpServerEnabled(oceandirect.api.DHCPServerConfigurationAPI* instance, int deviceId, int* errorCode, byte interfaceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDhcpServerEnabled(oceandirect.api.DHCPServerConfigurationAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void GetDhcpServerAddress(oceandirect.api.DHCPServerConfigurationAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, uint* address, uint length, uint* extra);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDhcpServerAddress(oceandirect.api.DHCPServerConfigurationAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, uint* address, uint length, uint extra);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.EepromAPI* CreateEepromApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int ReadEepromSlot(oceandirect.api.EepromAPI* instance, int deviceId, int* errorCode, int slot, byte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.EthernetAPI* CreateEthernetApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetEthernetEnabled(oceandirect.api.EthernetAPI* instance, int deviceId, int* errorCode, uint interfaceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetEthernetEnabled(oceandirect.api.EthernetAPI* instance, int deviceId, int* errorCode, uint interfaceIndex, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void GetEthernetAddress(oceandirect.api.EthernetAPI* instance, int deviceId, int* errorCode, uint interfaceIndex, byte* buffer, uint length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetEthernetAddress(oceandirect.api.EthernetAPI* instance, int deviceId, int* errorCode, uint interfaceIndex, byte* buffer, uint length);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.GpioAPI* CreateGpioApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetGpioValue1(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetGpioFlag1(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, uint pin, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetGpioValue2(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetGpioFlag2(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, int pin);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetGpioValue2(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetGpioFlag2(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, uint pin, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetGpioValue3(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetGpioFlag3(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, int pin);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetGpioValue3(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetGpioFlag3(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, int pin, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetGpioValue4(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetGpioFlag4(oceandirect.api.GpioAPI* instance, int deviceId, int* errorCode, int pin);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.Ipv4AddressAPI* CreateIpv4AddressApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetIpv4Flag(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetIpv4Flag(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetIpv4EntryCount(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void GetIpv4Entry(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte entryIndex, byte* buffer, int length, uint* extra);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void AddIpv4Entry(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte* buffer, int length, uint extra);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void RemoveIpv4Entry(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte entryIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void GetIpv4Bytes(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetIpv4Bytes(oceandirect.api.Ipv4AddressAPI* instance, int deviceId, int* errorCode, byte interfaceIndex, byte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.IrradCalibrAPI* CreateIrradCalibrApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetIrradCalibration(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode, float* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetIrradCalibrationLength(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int SetIrradCalibration(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode, float* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe float GetIrradCalibrationValue(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetIrradCalibrationValue(oceandirect.api.IrradCalibrAPI* instance, int deviceId, int* errorCode, float value);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.LampAPI* CreateLampApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetLampEnabled(oceandirect.api.LampAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetLampEnabled(oceandirect.api.LampAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.LedActivityAPI* CreateLedActivityApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetLedActivityEnabled(oceandirect.api.LedActivityAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetLedActivityEnabled(oceandirect.api.LedActivityAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.LightSourceAPI* CreateLightSourceApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetLightSourceCount(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetLightSourceFlag1(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetLightSourceFlag2(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetLightSourceFlag2(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetLightSourceFlag3(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe double GetLightSourceValue(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetLightSourceValue(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, int sourceIndex, double value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetLightSourceFlag(oceandirect.api.LightSourceAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void _invalid_parameter_noinfo_noreturn();
 
-[DllImport("", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.OceanDirectAPI* CreateOceanDirectApi();
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void ShutdownApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void GetApiVersionNumbers(oceandirect.api.OceanDirectAPI* instance, uint* major, uint* minor, uint* point);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe double GetApiVersionValue(oceandirect.api.OceanDirectAPI* instance);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void GetApiNumber(oceandirect.api.OceanDirectAPI* instance, uint* value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceCount1(oceandirect.api.OceanDirectAPI* instance);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceCount2(oceandirect.api.OceanDirectAPI* instance);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceCount3(oceandirect.api.OceanDirectAPI* instance);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceIds1(oceandirect.api.OceanDirectAPI* instance, int* ids, uint maxIds);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceIds2(oceandirect.api.OceanDirectAPI* instance, int* ids, uint maxIds);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void DeviceAction1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int AddDeviceLocation(oceandirect.api.OceanDirectAPI* instance, sbyte* first, sbyte* second, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void DeviceAction2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceText1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, sbyte* buffer, uint length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceText2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, sbyte* buffer, uint length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool IsFeatureEnabled(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, FeatureId feature);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceText3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceFlag1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetDeviceFlag1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceFlag2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetDeviceFlag2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArray1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArray2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void FillDeviceArray3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceValue1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceValue1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceValue2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceValue3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceValue4(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe double GetDeviceDouble(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceValue5(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceBytes(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, byte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceValue6(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArray4(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
@@ -884,157 +885,157 @@ internal static extern unsafe int GetDeviceArray4(oceandirect.api.OceanDirectAPI
 /// count gives the number of SpectrumWithMetadata slots in spectra. Each slot is 24 bytes in this
 /// layout.
 /// </summary>
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetSpectraWithMetadata(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, oceandirect.SpectrumWithMetadata* spectra, int count);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void FillDeviceArray5(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArray6(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArray7(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArrayPair1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArrayTriple1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength, double* third, int thirdLength);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArrayPair2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArray8(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArrayPair3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArrayTriple2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength, double* third, int thirdLength);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceArrayPair4(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* first, int firstLength, double* second, int secondLength);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe ushort GetDeviceShort1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceShort1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, ushort value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe ushort GetDeviceShort2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceShort2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, ushort value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceValue2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, int value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceValue7(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetDeviceValue3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceValue8(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceValue9(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceValue10(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceValue11(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceValue12(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetDeviceIndices(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int ProcessDeviceArrays1(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, int* indices, int indexCount, double* values, int valueCount, double first, double second);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int ProcessDeviceArrays2(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, int* indices, int indexCount, double* values, int valueCount);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int ProcessDeviceArray3(oceandirect.api.OceanDirectAPI* instance, int deviceId, int* errorCode, double* buffer, double value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetTextForCode(oceandirect.api.OceanDirectAPI* instance, int code, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetValueForCode(oceandirect.api.OceanDirectAPI* instance, int code);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetDeviceInformationValue5(oceandirect.api.DeviceInformationAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.SpectrumWithMetadata* ConstructSpectrum(oceandirect.SpectrumWithMetadata* spectrum);
@@ -1042,17 +1043,17 @@ internal static extern unsafe oceandirect.SpectrumWithMetadata* ConstructSpectru
 /// <summary>
 /// The flags argument is passed straight through to the native destructor.
 /// </summary>
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void DeleteSpectrum(oceandirect.SpectrumWithMetadata* spectrum, int flags);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void FillSpectrum(oceandirect.SpectrumWithMetadata* spectrum, double* buffer);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void ReleaseText(sbyte* text);
@@ -1061,193 +1062,193 @@ internal static extern unsafe void ReleaseText(sbyte* text);
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void* @new(uint size);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.NetworkConfigurationAPI* CreateNetworkConfigurationApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetNetworkValue1(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetNetworkValue2(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode, uint interfaceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetNetworkFlag(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode, uint interfaceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetNetworkFlag(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode, uint interfaceIndex, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void InvokeNetworkAction(oceandirect.api.NetworkConfigurationAPI* instance, int deviceId, int* errorCode, uint interfaceIndex);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.NonLinearityAPI* CreateNonLinearityApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetNonLinearityArray1(oceandirect.api.NonLinearityAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetNonLinearityArray2(oceandirect.api.NonLinearityAPI* instance, int deviceId, int* errorCode, double* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.OpticalBenchAPI* CreateOpticalBenchApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetOpticalBenchText1(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe ushort GetOpticalBenchShort1(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetOpticalBenchShort1(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, ushort value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetOpticalBenchText2(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetOpticalBenchText2(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetOpticalBenchText3(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetOpticalBenchText3(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe ushort GetOpticalBenchShort2(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetOpticalBenchShort2(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, ushort value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetOpticalBenchText4(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetOpticalBenchText4(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetOpticalBenchText5(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetOpticalBenchText5(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetOpticalBenchText6(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetOpticalBenchText6(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetOpticalBenchText7(oceandirect.api.OpticalBenchAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.PixelAPI* CreatePixelApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetPixelCount(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetPixelIndices1(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetPixelIndices2(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetPixelIndices3(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetPixelIndices4(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetPixelIndices(oceandirect.api.PixelAPI* instance, int deviceId, int* errorCode, int* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.RawBusAPI* CreateRawBusApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int TransferRawBus1(oceandirect.api.RawBusAPI* instance, int deviceId, int* errorCode, byte* buffer, uint length, byte endpoint);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int TransferRawBus2(oceandirect.api.RawBusAPI* instance, int deviceId, int* errorCode, byte* buffer, uint length, byte endpoint);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int TransferRawBus3(oceandirect.api.RawBusAPI* instance, int deviceId, int* errorCode, byte* buffer, uint length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int TransferRawBus4(oceandirect.api.RawBusAPI* instance, int deviceId, int* errorCode, byte* buffer, uint length);
@@ -1256,119 +1257,119 @@ internal static extern unsafe int TransferRawBus4(oceandirect.api.RawBusAPI* ins
 /// The native side fills a caller-supplied string object through result and returns it. The caller
 /// owns and must destroy it.
 /// </summary>
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe std.aj* GetRawBusText(oceandirect.api.RawBusAPI* instance, std.aj* result, int deviceId, int* errorCode, int value);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.SerialPortAPI* CreateSerialPortApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetSerialPortValue(oceandirect.api.SerialPortAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetSerialPortValue(oceandirect.api.SerialPortAPI* instance, int deviceId, int* errorCode, int value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void InvokeSerialPortAction(oceandirect.api.SerialPortAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.SingleStrobeAPI* CreateSingleStrobeApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetSingleStrobeEnabled(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetSingleStrobeValue1(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetSingleStrobeValue2(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode, uint value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetSingleStrobeEnabled(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue1(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue2(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue3(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue4(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue5(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue6(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue7(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue8(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe uint GetSingleStrobeValue9(oceandirect.api.SingleStrobeAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.SpectrumAcquisitionControlAPI* CreateSpectrumAcquisitionControlApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetAcquisitionFlag(oceandirect.api.SpectrumAcquisitionControlAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void AcquisitionAction1(oceandirect.api.SpectrumAcquisitionControlAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void AcquisitionAction2(oceandirect.api.SpectrumAcquisitionControlAPI* instance, int deviceId, int* errorCode);
@@ -1377,130 +1378,130 @@ internal static extern unsafe void AcquisitionAction2(oceandirect.api.SpectrumAc
 /// The returned pointer refers into the spectrum object, so it is valid only while that object
 /// lives.
 /// </summary>
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe double* GetSpectrumBuffer(oceandirect.SpectrumWithMetadata* spectrum);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetSpectrumLength(oceandirect.SpectrumWithMetadata* spectrum);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe long GetSpectrumTimestamp(oceandirect.SpectrumWithMetadata* spectrum);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.TemperatureAPI* CreateTemperatureApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetTemperatureCount(oceandirect.api.TemperatureAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe double GetTemperature(oceandirect.api.TemperatureAPI* instance, int deviceId, int* errorCode, int sensorIndex);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.ThermoElectricAPI* CreateThermoElectricApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe float GetThermoElectricValue1(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetThermoElectricValue1(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode, float value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetThermoElectricByte(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode, byte value);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetThermoElectricFlag1(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe float GetThermoElectricValue2(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetThermoElectricFlag2(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern unsafe bool GetThermoElectricFlag3(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetThermoElectricFlag(oceandirect.api.ThermoElectricAPI* instance, int deviceId, int* errorCode, [MarshalAs(UnmanagedType.U1)] bool enable);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe oceandirect.api.UserStringAPI* CreateUserStringApi();
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetUserString(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode, int index, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetUserString(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetUserString(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode, int index, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void SetUserString(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode, sbyte* buffer, int length);
 
-[DllImport("", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int GetUserStringCount(oceandirect.api.UserStringAPI* instance, int deviceId, int* errorCode);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void** __current_exception_context();
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void terminate();
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void** __current_exception();
@@ -1509,17 +1510,17 @@ internal static extern unsafe void** __current_exception();
 [SuppressUnmanagedCodeSecurity]
 internal static extern unsafe void* _getFiberPtrId();
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void _cexit();
 
-[DllImport("", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void Sleep(uint milliseconds);
 
-[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, PreserveSig = true, SetLastError = true)]
+[DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void abort();

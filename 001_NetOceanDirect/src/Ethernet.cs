@@ -1,0 +1,55 @@
+using System.Runtime.InteropServices;
+
+namespace NetOceanDirect
+{
+    /// <summary>
+    /// Shared wrapper for the Ethernet API. Disposing it affects every holder of the instance.
+    /// </summary>
+    public unsafe class Ethernet : EthernetBase
+    {
+        private static Ethernet ethernet;
+
+        private Ethernet() : base(Module1.CreateEthernetApi())
+        {
+        }
+
+        private void Dispose1()
+        {
+            
+        }
+
+        /// <summary>
+        /// Lazy creation with no lock. Concurrent first calls may each create an instance.
+        /// </summary>
+        public static Ethernet getInstance()
+        {
+            if (ethernet == null)
+            {
+                ethernet = new Ethernet();
+            }
+            return ethernet;
+        }
+
+        /// <summary>
+        /// The finally block ensures the base release runs even when this class's own cleanup
+        /// throws.
+        /// </summary>
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                try
+                {
+                    Dispose1();
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+                return;
+            }
+            base.Dispose(false);
+        }
+    }
+}

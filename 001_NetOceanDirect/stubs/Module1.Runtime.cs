@@ -1,0 +1,89 @@
+// Stand-in for the members of Module1 that the C++ compiler's runtime support (vector growth,
+// exceptions, module start-up and unload) adds to a mixed-mode assembly. No job reaches them;
+// each body is the plainest one its callers and Module1's comments ask for.
+using System;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    internal static int PendingUnloadCount;
+    internal static bool IsNativeStartupActive;
+    internal static bool IsNativeStartupFinished;
+    internal static bool IsCrtStarted;
+    internal static bool IsSafeForManagedCode;
+    internal static uint __scrt_native_dllmain_reason;
+    internal static __scrt_native_startup_state __scrt_current_native_startup_state;
+    internal static unsafe delegate*<void>* AtExitBeginPointer;
+    internal static unsafe delegate*<void>* AtExitCurrentPointer;
+    internal static uint AtExitListSize;
+
+    // Throws the C++ exception object as a managed one.
+    internal static unsafe void ex(std.exception* self) => throw new OutOfMemoryException();
+
+    internal static unsafe void fw()
+    {
+        std.bad_array_new_length error;
+        RaiseBadArrayLength(&error);
+    }
+
+    internal static void it() => throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
+
+    internal static void iw() => throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
+
+    internal static unsafe uint iv(std.bh* self) => GetMaxBlockCount(GetBufferAllocatorFromVector(self));
+
+    internal static unsafe uint iy(std.bj* self) => GetMaxSpectrumCount(GetSpectrumAllocatorFromVector(self));
+
+    internal static unsafe void hx(std.bh* self, uint _Count) => ReserveIntCapacity(self, _Count);
+
+    internal static unsafe void ia(std.bj* self, uint _Count) => ReserveSpectrumCapacity(self, _Count);
+
+    internal static unsafe void ii(void* _Ptr, uint _Bytes) => FreeMemory(_Ptr, _Bytes);
+
+    // Releases the block that the holder owns and leaves it empty.
+    internal static unsafe double* im(std.bg* self)
+    {
+        void* empty = null;
+        return ExchangeDoublePointerRaw((double**)self, &empty);
+    }
+
+    // Takes ownership of _Ptr and deletes the block the holder had before.
+    internal static unsafe void il(std.bg* self, double* _Ptr)
+    {
+        double* previous = ExchangeDoublePointer((double**)self, &_Ptr);
+        if (previous != null)
+            DeleteDoubleBlock(GetDoubleBlockDeleter((std.bq*)self), previous);
+    }
+
+    internal static unsafe void jv(std.bk* _Al, oceandirect.SpectrumWithMetadata* _Ptr) => DeleteSpectrum(_Ptr, 0);
+
+    internal static unsafe void nd(object value) => ManagedValueHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+
+    internal static unsafe object ne() => ManagedValueHandle == null ? null : GCHandle.FromIntPtr((nint)ManagedValueHandle).Target;
+
+    internal static unsafe void nf()
+    {
+        if (ManagedValueHandle != null)
+            GCHandle.FromIntPtr((nint)ManagedValueHandle).Free();
+        ManagedValueHandle = null;
+    }
+
+    internal static bool lw() => __scrt_is_safe_for_managed_code();
+
+    internal static bool lx() => IsCrtStarted;
+
+    internal static void ma() => _initatexit_app_domain();
+
+    internal static unsafe void mo(b.LanguageSupport* support)
+    {
+        InitializeDefaultAppDomain(support);
+        RegisterUnloadEvents(support);
+    }
+
+    internal static unsafe void mr() => RunExitCallbacks(null);
+
+    // Nothing in this assembly registers exit functions, so there are none to run.
+    internal static void _exit_callback() { }
+
+    internal static void _app_exit_callback() { }
+}
