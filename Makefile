@@ -11,4 +11,9 @@ example:
 	dotnet build 001_NetOceanDirect/example/Example.csproj
 	cd 001_NetOceanDirect/example/bin/Debug/net48 && mono Example.exe
 
-.PHONY: test example
+# The program starts from the folder that holds "Element Libraries".
+run:
+	dotnet build 002_PelvoVik/PelvoVik.csproj
+	cd 002_PelvoVik && mono bin/Debug/net48/PelvoVik.exe
+
+.PHONY: test example run

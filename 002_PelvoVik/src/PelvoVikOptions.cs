@@ -135,8 +135,8 @@ namespace PelvoVik
             rk.SetValue("qswitch2 delay", qswitch2_delay, RegistryValueKind.DWord);
             rk.SetValue("maya binning time", maya_binning_time, RegistryValueKind.DWord);
             rk.SetValue("correlation linearity", correlation_linearity, RegistryValueKind.DWord);
-            rk.SetValue("species start wavelength", species_start_wavelength, RegistryValueKind.String);
-            rk.SetValue("species end wavelength", species_end_wavelength, RegistryValueKind.String);
+            rk.SetValue("species start wavelength", species_start_wavelength.ToString(), RegistryValueKind.String);
+            rk.SetValue("species end wavelength", species_end_wavelength.ToString(), RegistryValueKind.String);
             rk.SetValue("species width", species_width, RegistryValueKind.DWord);
             rk.SetValue("species peak", species_peak, RegistryValueKind.DWord);
             rk.SetValue("species primary line", species_primary_line, RegistryValueKind.DWord);

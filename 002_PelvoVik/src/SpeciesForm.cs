@@ -693,7 +693,7 @@ namespace PelvoVik
             }
             var item = new XElement("wavelength")
             {
-                Value = info.value.ToString(),
+                Value = (info.value * 10).ToString(),
             };
             item.SetAttributeValue("state", info.state);
             item.SetAttributeValue("power", info.power);
