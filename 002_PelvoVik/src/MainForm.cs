@@ -19,6 +19,11 @@ namespace PelvoVik
         private ToolStripMenuItem menuOpenSpectrum;
         private ToolStripMenuItem menuExit;
         private ToolStripMenuItem menuElementIdentification;
+        private ToolStripMenuItem menuLaserBox;
+        private ToolStripMenuItem menuConnect;
+        private ToolStripMenuItem menuStartScan;
+        private ToolStripMenuItem menuStopScan;
+        private ToolStripMenuItem menuReset;
         private PictureBox chart;
 
         private readonly SpeciesForm speciesForm;
@@ -29,6 +34,7 @@ namespace PelvoVik
         /// </summary>
         private double[] wavelengths;
         private double[] data;
+        private string spectrum_name;
 
         private double cursor_wavelength;
 
@@ -98,8 +104,18 @@ namespace PelvoVik
             wavelengths = points.Select(p => double.Parse(p[0], CultureInfo.InvariantCulture)).ToArray();
             data = points.Select(p => double.Parse(p[1], CultureInfo.InvariantCulture)).ToArray();
 
-            Text = "PelvoVik - " + Path.GetFileName(filename);
+            spectrum_name = Path.GetFileName(filename);
+            UpdateTitle();
             SetCursorTool((wavelengths[0] + wavelengths[wavelengths.Length - 1]) / 2, 0, 0);
+        }
+
+        /// <summary>
+        /// The title names the open spectrum and tells whether the laser box is connected.
+        /// </summary>
+        private void UpdateTitle()
+        {
+            Text = "PelvoVik" + (spectrum_name == null ? "" : " - " + spectrum_name)
+                + (MasterBoard.IsConnected ? " (laser box connected)" : "");
         }
 
         #region UI Handler
@@ -131,6 +147,43 @@ namespace PelvoVik
         {
             speciesForm.Show();
             speciesForm.Activate();
+        }
+
+        /// <summary>
+        /// A refused Connect tells why itself and leaves the title as it was.
+        /// </summary>
+        private void MenuConnect_Click(object sender, EventArgs e)
+        {
+            if (!MasterBoard.Connect())
+            {
+                return;
+            }
+
+            MasterBoard.SetOptions();
+            MasterBoard.SetQSwitchDelay();
+            UpdateTitle();
+        }
+
+        private void MenuStartScan_Click(object sender, EventArgs e)
+        {
+            MasterBoard.EnableQSwitch(true);
+            MasterBoard.SetScanMode(0);
+        }
+
+        private void MenuStopScan_Click(object sender, EventArgs e)
+        {
+            MasterBoard.StopScan();
+        }
+
+        private void MenuReset_Click(object sender, EventArgs e)
+        {
+            MasterBoard.Reset();
+        }
+
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            MasterBoard.Reset();
+            MasterBoard.Close();
         }
 
         private void Chart_MouseClick(object sender, MouseEventArgs e)
@@ -216,6 +269,11 @@ namespace PelvoVik
             this.menuOpenSpectrum = new ToolStripMenuItem();
             this.menuExit = new ToolStripMenuItem();
             this.menuElementIdentification = new ToolStripMenuItem();
+            this.menuLaserBox = new ToolStripMenuItem();
+            this.menuConnect = new ToolStripMenuItem();
+            this.menuStartScan = new ToolStripMenuItem();
+            this.menuStopScan = new ToolStripMenuItem();
+            this.menuReset = new ToolStripMenuItem();
             this.chart = new PictureBox();
             this.menuStrip.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.chart)).BeginInit();
@@ -225,7 +283,8 @@ namespace PelvoVik
             //
             this.menuStrip.Items.AddRange(new ToolStripItem[] {
                 this.menuFile,
-                this.menuElementIdentification});
+                this.menuElementIdentification,
+                this.menuLaserBox});
             this.menuStrip.Location = new Point(0, 0);
             this.menuStrip.Name = "menuStrip";
             this.menuStrip.TabIndex = 0;
@@ -256,6 +315,40 @@ namespace PelvoVik
             this.menuElementIdentification.Text = "&Element Identification";
             this.menuElementIdentification.Click += new EventHandler(this.MenuElementIdentification_Click);
             //
+            // menuLaserBox
+            //
+            this.menuLaserBox.DropDownItems.AddRange(new ToolStripItem[] {
+                this.menuConnect,
+                this.menuStartScan,
+                this.menuStopScan,
+                this.menuReset});
+            this.menuLaserBox.Name = "menuLaserBox";
+            this.menuLaserBox.Text = "&Laser box";
+            //
+            // menuConnect
+            //
+            this.menuConnect.Name = "menuConnect";
+            this.menuConnect.Text = "&Connect";
+            this.menuConnect.Click += new EventHandler(this.MenuConnect_Click);
+            //
+            // menuStartScan
+            //
+            this.menuStartScan.Name = "menuStartScan";
+            this.menuStartScan.Text = "&Start scan";
+            this.menuStartScan.Click += new EventHandler(this.MenuStartScan_Click);
+            //
+            // menuStopScan
+            //
+            this.menuStopScan.Name = "menuStopScan";
+            this.menuStopScan.Text = "S&top scan";
+            this.menuStopScan.Click += new EventHandler(this.MenuStopScan_Click);
+            //
+            // menuReset
+            //
+            this.menuReset.Name = "menuReset";
+            this.menuReset.Text = "&Reset";
+            this.menuReset.Click += new EventHandler(this.MenuReset_Click);
+            //
             // chart
             //
             this.chart.BackColor = Color.White;
@@ -278,6 +371,7 @@ namespace PelvoVik
             this.Name = "MainForm";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "PelvoVik";
+            this.FormClosed += new FormClosedEventHandler(this.MainForm_FormClosed);
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.chart)).EndInit();
