@@ -40,8 +40,18 @@ namespace Tests
                 Assert.NotEmpty(api);
 
                 binning.Dispose();
+                binning.Dispose();
 
-                Assert.Contains("delete " + api + " (1)", File.ReadAllText(log));
+                // Released once, and the next caller gets a new controller instead of the released one.
+                Assert.Equal(1, File.ReadAllLines(log).Count(line => line == "OceanDirect: delete " + api + " (1)"));
+                Assert.NotSame(binning, Binning.getInstance());
+                foreach (Type type in new[] { typeof(Gpio), typeof(DataBuffer), typeof(DeviceRevision), typeof(Eeprom), typeof(IrradCalibrate), typeof(Lamp) })
+                {
+                    var controller = (IDisposable)type.GetMethod("getInstance").Invoke(null, null);
+                    controller.Dispose();
+                    controller.Dispose();
+                    Assert.NotSame(controller, type.GetMethod("getInstance").Invoke(null, null));
+                }
             }
             finally
             {

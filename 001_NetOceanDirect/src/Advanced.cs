@@ -5,13 +5,13 @@ namespace NetOceanDirect
 {
     /// <summary>
     /// Process-wide entry point that hands out the feature controllers. Each controller is itself a
-    /// lazily created single instance, so every call returns the same object.
+    /// lazily created single instance, so every call returns the same object until it is disposed.
     /// </summary>
     public unsafe class Advanced : AdvancedBase
     {
         /// <summary>
-        /// Holds the one shared instance, created on the first call to getInstance and kept for the
-        /// life of the process.
+        /// Holds the one shared instance, created on the first call to getInstance and kept until it
+        /// is disposed.
         /// </summary>
         private static Advanced adv = null;
         private Advanced() : base(Module1.CreateAdvanceApi())
@@ -19,7 +19,11 @@ namespace NetOceanDirect
         }
         private void Dispose1()
         {
-            
+            // The next getInstance then creates a new instance instead of this released one.
+            if (adv == this)
+            {
+                adv = null;
+            }
         }
 
         /// <summary>

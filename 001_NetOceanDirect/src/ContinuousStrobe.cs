@@ -16,7 +16,11 @@ namespace NetOceanDirect
 
         private void Dispose1()
         {
-
+            // The next getInstance then creates a new instance instead of this released one.
+            if (cntStrb == this)
+            {
+                cntStrb = null;
+            }
         }
 
         /// <summary>

@@ -15,7 +15,11 @@ namespace NetOceanDirect
 
         private void Dispose1()
         {
-            
+            // The next getInstance then creates a new instance instead of this released one.
+            if (dbuffer == this)
+            {
+                dbuffer = null;
+            }
         }
 
         /// <summary>

@@ -14,7 +14,11 @@ namespace NetOceanDirect
 
         private void Dispose1()
         {
-            
+            // The next getInstance then creates a new instance instead of this released one.
+            if (eprom == this)
+            {
+                eprom = null;
+            }
         }
         /// <summary>
         /// Lazy creation with no lock. Concurrent first calls may each create an instance.

@@ -20,10 +20,12 @@ namespace NetOceanDirect
         /// </summary>
         private unsafe void ReleaseUnmanagedResources()
         {
-            // The null guard skips the delete when no native interface was supplied.
+            // The null guard skips the delete when no native interface was supplied, or it was
+            // already released.
             if (m_Instance != null)
             {
                Module1.delete(m_Instance, 1U);
+               m_Instance = null;
             }
             // Keeps this wrapper alive until the native delete has returned.
             GC.KeepAlive(this);
