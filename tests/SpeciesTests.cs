@@ -100,8 +100,8 @@ namespace Tests
 
         /// <summary>
         /// One library line against a spectrum of 1 nm steps from 400 to 499 nm: a baseline of 100
-        /// with a single-point peak of 400 at 420 nm, and at 450 nm a peak of 400 that falls only
-        /// to 360 on its right.
+        /// with a single-point peak of 400 at 420 nm, at 450 nm a peak of 400 that falls only
+        /// to 360 on its right, and at 460 nm a peak of 400 with a higher one of 500 at 462 nm.
         /// </summary>
         [Theory]
         [InlineData(420.0, 1, 0, 100, false, 0.0, 0.0, true)]
@@ -110,6 +110,7 @@ namespace Tests
         [InlineData(420.0, 1, 0, 301, false, 0.0, 0.0, false)]   // lower than the peak height
         [InlineData(450.0, 1, 0, 100, false, 0.0, 0.0, false)]   // high enough on the left only
         [InlineData(450.0, 1, 0, 40, false, 0.0, 0.0, true)]
+        [InlineData(458.0, 1, 2, 40, false, 0.0, 0.0, true)]     // the highest within the width only
         [InlineData(420.0, 2, 0, 100, true, 0.0, 0.0, false)]    // an ion line, primary only
         [InlineData(420.0, 2, 0, 100, false, 0.0, 0.0, true)]
         [InlineData(420.0, 1, 0, 100, false, 421.0, 0.0, false)] // before start
@@ -125,6 +126,9 @@ namespace Tests
             data[50] = 400;
             data[51] = 380;
             for (var i = 52; i < 100; i++) data[i] = 360;
+            data[60] = 400;
+            data[61] = 300;
+            data[62] = 500;
             var line = new WavelengthInfo { value = value, state = state, hitted = !hit };
 
             using (var main = new MainForm())

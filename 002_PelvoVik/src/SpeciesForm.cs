@@ -142,8 +142,8 @@ namespace PelvoVik
                     elements.Add(element);
 
                     var item = new ListViewItem(name);
-                    // A new element has one line and no hits yet.
-                    item.SubItems.Add("0/1");
+                    // A new element has no hits yet, and its one line counts as the other rows do.
+                    item.SubItems.Add(string.Format("0/{0}", element.wavelengths.Count(w => !checkBoxPrimary.Checked || w.state <= 1)));
                     item.Tag = element;
                     listViewElement.Items.Add(item);
                 }
@@ -378,7 +378,8 @@ namespace PelvoVik
                 // Moves index to the highest sample within +/-width points. Because data[index] is
                 // re-read as index moves, ties keep the leftmost. With index 50 and width 3 it
                 // scans 47..53.
-                for (var j = index - width; j <= index + width; j++)
+                var middle = index;
+                for (var j = middle - width; j <= middle + width; j++)
                 {
                     if (j >= 0 && j < data.Length && data[j] > data[index])
                     {
