@@ -8,12 +8,12 @@ test:
 	@sed -n 's/.*<assembly .* passed="\([0-9]*\)" failed="\([0-9]*\)".*/\1 passed, \2 failed/p' tests/bin/results.xml
 
 example:
-	dotnet build 001_NetOceanDirect/example/Example.csproj
-	cd 001_NetOceanDirect/example/bin/Debug/net48 && mono Example.exe
+	dotnet build NetOceanDirect/example/Example.csproj
+	cd NetOceanDirect/example/bin/Debug/net48 && mono Example.exe
 
 # The program starts from the folder that holds "Element Libraries".
 run:
-	dotnet build 002_PelvoVik/PelvoVik.csproj
-	cd 002_PelvoVik && mono bin/Debug/net48/PelvoVik.exe
+	dotnet build PelvoVik/PelvoVik.csproj
+	cd PelvoVik && mono bin/Debug/net48/PelvoVik.exe
 
 .PHONY: test example run
