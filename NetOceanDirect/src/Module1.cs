@@ -14,25 +14,25 @@ internal partial class Module1
 /// pointers to them.
 /// </summary>
 [FixedAddressValueType]
-internal static b.Progress PrimaryLoadProgress;
+internal static CrtImplementationDetails.Progress PrimaryLoadProgress;
 
 [FixedAddressValueType]
 internal static int UnloadSignaled;
 
 [FixedAddressValueType]
-internal static b.Progress SecondaryLoadProgress;
+internal static CrtImplementationDetails.Progress SecondaryLoadProgress;
 
 [FixedAddressValueType]
 internal static int UnloadEnabled;
 
 [FixedAddressValueType]
-internal static b.Progress UnloadProgress;
+internal static CrtImplementationDetails.Progress UnloadProgress;
 
 [FixedAddressValueType]
 internal static bool ShutdownStarted;
 
 [FixedAddressValueType]
-internal static b.Progress RegistrationProgress;
+internal static CrtImplementationDetails.Progress RegistrationProgress;
 
 /// <summary>
 /// The end pointer is stored encoded, like the begin pointer, and is read back through
@@ -1260,7 +1260,7 @@ internal static extern unsafe int TransferRawBus4(oceandirect.api.RawBusAPI* ins
 [DllImport("OceanDirect", CallingConvention = CallingConvention.ThisCall, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern unsafe std.aj* GetRawBusText(oceandirect.api.RawBusAPI* instance, std.aj* result, int deviceId, int* errorCode, int value);
+internal static extern unsafe std.BasicString* GetRawBusText(oceandirect.api.RawBusAPI* instance, std.BasicString* result, int deviceId, int* errorCode, int value);
 
 [DllImport("OceanDirect", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, ExactSpelling = false, PreserveSig = true, SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1535,32 +1535,32 @@ internal static unsafe void RaiseBadArrayLength(std.bad_array_new_length* self) 
 
 internal static unsafe string PtrToAnsiString(sbyte* text) => Marshal.PtrToStringAnsi((nint)text);
 
-internal static unsafe sbyte* GetStringBuffer(std.aw* self)
+internal static unsafe sbyte* GetStringBuffer(std.StringBuffer* self)
 {
 sbyte* buffer = *(sbyte**)self;
 return buffer;
 }
 
-internal static unsafe void FreeStringBuffer(std.aw* self)
+internal static unsafe void FreeStringBuffer(std.StringBuffer* self)
 {
 // A zero pointer means nothing was allocated, so there is nothing to free.
 if (*(int*)self != 0)
 {
-std.ay* allocator = GetStringAllocator((std.ax*)self);
+std.StringBufferDeleter* allocator = GetStringAllocator((std.StringBufferPair*)self);
 sbyte* buffer = *(sbyte**)self;
 DeallocateBuffer(allocator, buffer);
 }
 }
 
-internal static unsafe std.ay* GetStringAllocator(std.ax* self)
+internal static unsafe std.StringBufferDeleter* GetStringAllocator(std.StringBufferPair* self)
 {
-std.ay* allocator = (std.ay*)self;
+std.StringBufferDeleter* allocator = (std.StringBufferDeleter*)self;
 return allocator;
 }
 
-internal static unsafe void DeallocateBuffer(std.ay* self, sbyte* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeallocateBuffer(std.StringBufferDeleter* self, sbyte* _Ptr) => FreeMemory((void*)_Ptr);
 
-internal static unsafe std.ax* InitStringPair(std.ax* self, std._Zero_then_variadic_args_t __unnamed000, sbyte** value)
+internal static unsafe std.StringBufferPair* InitStringPair(std.StringBufferPair* self, std._Zero_then_variadic_args_t tag, sbyte** value)
 {
 *(int*)self = *(int*)ForwardCharPointer(value);
 return self;
@@ -1766,186 +1766,186 @@ result = values;
 return result;
 }
 
-internal static unsafe int* GetIntBlock(std.bf* self)
+internal static unsafe int* GetIntBlock(std.IntBlock* self)
 {
 int* block = *(int**)self;
 return block;
 }
 
-internal static unsafe void ReleaseIntBlock(std.bf* self)
+internal static unsafe void ReleaseIntBlock(std.IntBlock* self)
 {
 // A null block is skipped, so releasing an empty holder twice is harmless.
 if (*(int*)self != 0)
 {
-std.bp* deleter = GetIntBlockDeleter((std.bo*)self);
+std.IntBlockDeleter* deleter = GetIntBlockDeleter((std.IntBlockPair*)self);
 int* block = *(int**)self;
 DeleteIntBlock(deleter, block);
 }
 }
 
-internal static unsafe double* GetDoubleBlock(std.bg* self)
+internal static unsafe double* GetDoubleBlock(std.DoubleBlock* self)
 {
 double* block = *(double**)self;
 return block;
 }
 
-internal static unsafe void ReleaseDoubleBlock(std.bg* self)
+internal static unsafe void ReleaseDoubleBlock(std.DoubleBlock* self)
 {
 // A null block is skipped here as well. Note that this releases through an 8-byte sized delete
 // rather than FreeMemory.
 if (*(int*)self != 0)
 {
-std.br* deleter = GetDoubleBlockDeleter((std.bq*)self);
+std.DoubleBlockDeleter* deleter = GetDoubleBlockDeleter((std.DoubleBlockPair*)self);
 double* block = *(double**)self;
 DeleteDoubleBlock(deleter, block);
 }
 }
 
-internal static unsafe std.bg* GetBufferElement(std.bh* self, uint _Pos)
+internal static unsafe std.DoubleBlock* GetBufferElement(std.BlockVector* self, uint _Pos)
 {
-std.bg* element;
-std.ce* storage = (std.ce*)self;
+std.DoubleBlock* element;
+std.BlockVectorValue* storage = (std.BlockVectorValue*)self;
 // Element _Pos sits _Pos × 4 bytes past the stored first pointer. No bounds check is made, so _Pos
 // must be less than the element count.
-element = (std.bg*)(*(int*)storage + (int)(_Pos * 4u));
+element = (std.DoubleBlock*)(*(int*)storage + (int)(_Pos * 4u));
 return element;
 }
 
-internal static unsafe void DestroyBuffer(std.bh* self)
+internal static unsafe void DestroyBuffer(std.BlockVector* self)
 {
 ClearBuffer(self);
 }
 
-internal static unsafe std.bh* ConstructBuffer(std.bh* self, uint _Count, std.bi* _Al)
+internal static unsafe std.BlockVector* ConstructBuffer(std.BlockVector* self, uint _Count, std.BlockAllocator* _Al)
 {
 std._One_then_variadic_args_t tag = default;
-ConstructBufferPair((std.ca*)self, tag, _Al);
+ConstructBufferPair((std.BlockVectorPair*)self, tag, _Al);
 hx(self, _Count);
 return self;
 }
 
-internal static unsafe std.bi* SelectBufferAllocator(std.bi* self)
+internal static unsafe std.BlockAllocator* SelectBufferAllocator(std.BlockAllocator* self)
 {
 return self;
 }
 
-internal static unsafe oceandirect.SpectrumWithMetadata* GetSpectrumElement(std.bj* self, uint _Pos)
+internal static unsafe oceandirect.SpectrumWithMetadata* GetSpectrumElement(std.SpectrumVector* self, uint _Pos)
 {
 oceandirect.SpectrumWithMetadata* element;
-std.cf* storage = (std.cf*)self;
+std.SpectrumVectorValue* storage = (std.SpectrumVectorValue*)self;
 // Element _Pos sits _Pos × 24 bytes past the first pointer; for example, _Pos 3 is at +72. No
 // bounds check is made.
 element = (oceandirect.SpectrumWithMetadata*)(*(int*)storage + (int)(_Pos * 24u));
 return element;
 }
 
-internal static unsafe oceandirect.SpectrumWithMetadata* GetSpectrumData(std.bj* self)
+internal static unsafe oceandirect.SpectrumWithMetadata* GetSpectrumData(std.SpectrumVector* self)
 {
 oceandirect.SpectrumWithMetadata* data = PassSpectrumPointer(*(oceandirect.SpectrumWithMetadata**)self);
 return data;
 }
 
-internal static unsafe void DestroySpectrumBuffer(std.bj* self)
+internal static unsafe void DestroySpectrumBuffer(std.SpectrumVector* self)
 {
 ClearSpectrumBuffer(self);
 }
 
-internal static unsafe std.bj* ConstructSpectrumBuffer(std.bj* self, uint _Count, std.bk* _Al)
+internal static unsafe std.SpectrumVector* ConstructSpectrumBuffer(std.SpectrumVector* self, uint _Count, std.SpectrumAllocator* _Al)
 {
 std._One_then_variadic_args_t tag = default;
-ConstructSpectrumPair((std.cb*)self, tag, _Al);
+ConstructSpectrumPair((std.SpectrumVectorPair*)self, tag, _Al);
 ia(self, _Count);
 return self;
 }
 
-internal static unsafe std.bk* SelectSpectrumAllocator(std.bk* self)
+internal static unsafe std.SpectrumAllocator* SelectSpectrumAllocator(std.SpectrumAllocator* self)
 {
 return self;
 }
 
-internal static unsafe byte* GetByteBlock(std.bl* self)
+internal static unsafe byte* GetByteBlock(std.ByteBlock* self)
 {
 byte* block = *(byte**)self;
 return block;
 }
 
-internal static unsafe void ReleaseByteBlock(std.bl* self)
+internal static unsafe void ReleaseByteBlock(std.ByteBlock* self)
 {
 // A null block is skipped before freeing.
 if (*(int*)self != 0)
 {
-std.bu* deleter = GetBufferProxy((std.bs*)self);
+std.ByteBlockDeleter* deleter = GetBufferProxy((std.ByteBlockPair*)self);
 byte* block = *(byte**)self;
 DeleteByteBlock(deleter, block);
 }
 }
 
-internal static unsafe double* GetDoubleArrayBlock(std.bm* self)
+internal static unsafe double* GetDoubleArrayBlock(std.DoubleArrayBlock* self)
 {
 double* block = *(double**)self;
 return block;
 }
 
-internal static unsafe void ReleaseDoubleArrayBlock(std.bm* self)
+internal static unsafe void ReleaseDoubleArrayBlock(std.DoubleArrayBlock* self)
 {
 // A null block is skipped before freeing.
 if (*(int*)self != 0)
 {
-std.bw* deleter = GetDoubleArrayDeleter((std.bv*)self);
+std.DoubleArrayBlockDeleter* deleter = GetDoubleArrayDeleter((std.DoubleArrayBlockPair*)self);
 double* block = *(double**)self;
 DeleteDoubleArrayBlock(deleter, block);
 }
 }
 
-internal static unsafe int* GetIntArrayBlock(std.bn* self)
+internal static unsafe int* GetIntArrayBlock(std.IntArrayBlock* self)
 {
 int* block = *(int**)self;
 return block;
 }
 
-internal static unsafe int* GetIntArrayElement(std.bn* self, uint _Idx)
+internal static unsafe int* GetIntArrayElement(std.IntArrayBlock* self, uint _Idx)
 {
 // The element address is the base plus _Idx × 4. The caller has to keep _Idx inside the block.
 int* element = (int*)(*(int*)self + (int)(_Idx * 4u));
 return element;
 }
 
-internal static unsafe void ReleaseIntArrayBlock(std.bn* self)
+internal static unsafe void ReleaseIntArrayBlock(std.IntArrayBlock* self)
 {
 // A null block is skipped before freeing.
 if (*(int*)self != 0)
 {
-std.bz* deleter = GetIntArrayDeleter((std.bx*)self);
+std.IntArrayBlockDeleter* deleter = GetIntArrayDeleter((std.IntArrayBlockPair*)self);
 int* block = *(int**)self;
 DeleteIntArrayBlock(deleter, block);
 }
 }
 
-internal static unsafe std.bp* GetIntBlockDeleter(std.bo* self)
+internal static unsafe std.IntBlockDeleter* GetIntBlockDeleter(std.IntBlockPair* self)
 {
-std.bp* deleter = (std.bp*)self;
+std.IntBlockDeleter* deleter = (std.IntBlockDeleter*)self;
 return deleter;
 }
 
-internal static unsafe std.br* GetDoubleBlockDeleter(std.bq* self)
+internal static unsafe std.DoubleBlockDeleter* GetDoubleBlockDeleter(std.DoubleBlockPair* self)
 {
-std.br* deleter = (std.br*)self;
+std.DoubleBlockDeleter* deleter = (std.DoubleBlockDeleter*)self;
 return deleter;
 }
 
-internal static unsafe void DeleteDoubleBlock(std.br* self, double* _Ptr) => delete((void*)_Ptr, 8u);
+internal static unsafe void DeleteDoubleBlock(std.DoubleBlockDeleter* self, double* _Ptr) => delete((void*)_Ptr, 8u);
 
-internal static unsafe void ClearBuffer(std.bh* self)
+internal static unsafe void ClearBuffer(std.BlockVector* self)
 {
-std.bg** first;
-std.ce* storage;
-std.bg** end, last; std.bi* allocator = GetBufferAllocator(self);
-storage = (std.ce*)self;
+std.DoubleBlock** first;
+std.BlockVectorValue* storage;
+std.DoubleBlock** end, last; std.BlockAllocator* allocator = GetBufferAllocator(self);
+storage = (std.BlockVectorValue*)self;
 // The vector is three 4-byte pointers in a row: first element, one past the last element, and end
 // of capacity. This is a 32-bit layout.
-first = (std.bg**)storage;
-last = (std.bg**)((nint)storage + 4);
-end = (std.bg**)((nint)storage + 8);
+first = (std.DoubleBlock**)storage;
+last = (std.DoubleBlock**)((nint)storage + 4);
+end = (std.DoubleBlock**)((nint)storage + 8);
 ResetContainerBase((std._Container_base0*)storage);
 // An empty vector has first set to null, and clearing it again does nothing. All three pointers
 // are zeroed after the free, so a second clear or a later destroy will not free the block twice.
@@ -1961,12 +1961,12 @@ DeallocateBufferBlock(allocator, *first, (uint)(*(int*)end - *(int*)first >> 2))
 }
 }
 
-internal static unsafe void ClearSpectrumBuffer(std.bj* self)
+internal static unsafe void ClearSpectrumBuffer(std.SpectrumVector* self)
 {
 oceandirect.SpectrumWithMetadata** first;
-std.cf* storage;
-oceandirect.SpectrumWithMetadata** end, last; std.bk* allocator = GetSpectrumAllocator(self);
-storage = (std.cf*)self;
+std.SpectrumVectorValue* storage;
+oceandirect.SpectrumWithMetadata** end, last; std.SpectrumAllocator* allocator = GetSpectrumAllocator(self);
+storage = (std.SpectrumVectorValue*)self;
 first = (oceandirect.SpectrumWithMetadata**)storage;
 last = (oceandirect.SpectrumWithMetadata**)((nint)storage + 4);
 end = (oceandirect.SpectrumWithMetadata**)((nint)storage + 8);
@@ -1985,63 +1985,63 @@ DeallocateSpectrumBlock(allocator, *first, (uint)((*(int*)end - *(int*)first) / 
 }
 }
 
-internal static unsafe std.bu* GetBufferProxy(std.bs* self)
+internal static unsafe std.ByteBlockDeleter* GetBufferProxy(std.ByteBlockPair* self)
 {
-std.bu* deleter = (std.bu*)self;
+std.ByteBlockDeleter* deleter = (std.ByteBlockDeleter*)self;
 return deleter;
 }
 
-internal static unsafe std.bw* GetDoubleArrayDeleter(std.bv* self)
+internal static unsafe std.DoubleArrayBlockDeleter* GetDoubleArrayDeleter(std.DoubleArrayBlockPair* self)
 {
-std.bw* deleter = (std.bw*)self;
+std.DoubleArrayBlockDeleter* deleter = (std.DoubleArrayBlockDeleter*)self;
 return deleter;
 }
 
-internal static unsafe std.bz* GetIntArrayDeleter(std.bx* self)
+internal static unsafe std.IntArrayBlockDeleter* GetIntArrayDeleter(std.IntArrayBlockPair* self)
 {
-std.bz* deleter = (std.bz*)self;
+std.IntArrayBlockDeleter* deleter = (std.IntArrayBlockDeleter*)self;
 return deleter;
 }
 
-internal static unsafe std.bi* GetBufferAllocator(std.bh* self)
+internal static unsafe std.BlockAllocator* GetBufferAllocator(std.BlockVector* self)
 {
-std.bi* allocator = GetBufferPairAllocator((std.ca*)self);
+std.BlockAllocator* allocator = GetBufferPairAllocator((std.BlockVectorPair*)self);
 return allocator;
 }
 
-internal static unsafe void DeallocateBufferBlock(std.bi* self, std.bg* _Ptr, uint _Count) => ii((void*)_Ptr, _Count * 4u);
+internal static unsafe void DeallocateBufferBlock(std.BlockAllocator* self, std.DoubleBlock* _Ptr, uint _Count) => ii((void*)_Ptr, _Count * 4u);
 
-internal static unsafe std.bk* GetSpectrumAllocator(std.bj* self)
+internal static unsafe std.SpectrumAllocator* GetSpectrumAllocator(std.SpectrumVector* self)
 {
-std.bk* allocator = GetSpectrumPairAllocator((std.cb*)self);
+std.SpectrumAllocator* allocator = GetSpectrumPairAllocator((std.SpectrumVectorPair*)self);
 return allocator;
 }
 
-internal static unsafe void DeallocateSpectrumBlock(std.bk* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => ii((void*)_Ptr, _Count * 24u);
+internal static unsafe void DeallocateSpectrumBlock(std.SpectrumAllocator* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => ii((void*)_Ptr, _Count * 24u);
 
-internal static unsafe std.bi* GetBufferPairAllocator(std.ca* self)
+internal static unsafe std.BlockAllocator* GetBufferPairAllocator(std.BlockVectorPair* self)
 {
-std.bi* allocator = (std.bi*)self;
+std.BlockAllocator* allocator = (std.BlockAllocator*)self;
 return allocator;
 }
 
-internal static unsafe std.bk* GetSpectrumPairAllocator(std.cb* self)
+internal static unsafe std.SpectrumAllocator* GetSpectrumPairAllocator(std.SpectrumVectorPair* self)
 {
-std.bk* allocator = (std.bk*)self;
+std.SpectrumAllocator* allocator = (std.SpectrumAllocator*)self;
 return allocator;
 }
 
-internal static unsafe std.bg* MoveAssignBlock(std.bg* self, std.bg* _Right)
+internal static unsafe std.DoubleBlock* MoveAssignBlock(std.DoubleBlock* self, std.DoubleBlock* _Right)
 {
 // Self-assignment is detected first. Without this check, moving a holder into itself would free
 // the block it is about to keep.
 if (self != ForwardBlock(_Right))
 {
 il(self, im(_Right));
-ForwardDoubleDeleter(GetDoubleBlockDeleter((std.bq*)_Right));
-GetDoubleBlockDeleter((std.bq*)self);
+ForwardDoubleDeleter(GetDoubleBlockDeleter((std.DoubleBlockPair*)_Right));
+GetDoubleBlockDeleter((std.DoubleBlockPair*)self);
 }
-std.bg* result = self;
+std.DoubleBlock* result = self;
 return result;
 }
 
@@ -2051,12 +2051,12 @@ sbyte* target = *(sbyte**)_It;
 return target;
 }
 
-internal static unsafe void DeleteIntBlock(std.bp* self, int* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeleteIntBlock(std.IntBlockDeleter* self, int* _Ptr) => FreeMemory((void*)_Ptr);
 
-internal static unsafe std.ca* ConstructBufferPair(std.ca* self, std._One_then_variadic_args_t __unnamed000, std.bi* _Val1)
+internal static unsafe std.BlockVectorPair* ConstructBufferPair(std.BlockVectorPair* self, std._One_then_variadic_args_t tag, std.BlockAllocator* _Val1)
 {
 ForwardBufferAllocator(_Val1);
-ResetIntVector((std.ce*)self);
+ResetIntVector((std.BlockVectorValue*)self);
 return self;
 }
 
@@ -2066,29 +2066,29 @@ oceandirect.SpectrumWithMetadata* result = _Ptr;
 return result;
 }
 
-internal static unsafe std.cb* ConstructSpectrumPair(std.cb* self, std._One_then_variadic_args_t __unnamed000, std.bk* _Val1)
+internal static unsafe std.SpectrumVectorPair* ConstructSpectrumPair(std.SpectrumVectorPair* self, std._One_then_variadic_args_t tag, std.SpectrumAllocator* _Val1)
 {
 ForwardSpectrumAllocator(_Val1);
-ResetSpectrumVector((std.cf*)self);
+ResetSpectrumVector((std.SpectrumVectorValue*)self);
 return self;
 }
 
-internal static unsafe void DeleteByteBlock(std.bu* self, byte* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeleteByteBlock(std.ByteBlockDeleter* self, byte* _Ptr) => FreeMemory((void*)_Ptr);
 
-internal static unsafe void DeleteDoubleArrayBlock(std.bw* self, double* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeleteDoubleArrayBlock(std.DoubleArrayBlockDeleter* self, double* _Ptr) => FreeMemory((void*)_Ptr);
 
-internal static unsafe void DeleteIntArrayBlock(std.bz* self, int* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeleteIntArrayBlock(std.IntArrayBlockDeleter* self, int* _Ptr) => FreeMemory((void*)_Ptr);
 
-internal static unsafe void DestroyRange(std.bg* _First, std.bg* _Last, std.bi* _Al)
+internal static unsafe void DestroyRange(std.DoubleBlock* _First, std.DoubleBlock* _Last, std.BlockAllocator* _Al)
 {
 while ((nint)_First != (nint)_Last)
 {
 DestroyBlockAt(_Al, AddressOfBlock(_First));
-_First = (std.bg*)((nint)_First + 4);
+_First = (std.DoubleBlock*)((nint)_First + 4);
 }
 }
 
-internal static unsafe void DestroyRangeSpectrum(oceandirect.SpectrumWithMetadata* _First, oceandirect.SpectrumWithMetadata* _Last, std.bk* _Al)
+internal static unsafe void DestroyRangeSpectrum(oceandirect.SpectrumWithMetadata* _First, oceandirect.SpectrumWithMetadata* _Last, std.SpectrumAllocator* _Al)
 {
 while ((nint)_First != (nint)_Last)
 {
@@ -2097,25 +2097,25 @@ _First = (oceandirect.SpectrumWithMetadata*)((nint)_First + 24);
 }
 }
 
-internal static unsafe void ReleaseSpectrumBufferGuard(std.cc* self)
+internal static unsafe void ReleaseSpectrumBufferGuard(std.SpectrumVectorGuard* self)
 {
 // The guard clears the spectrum vector only while it still holds a pointer to one.
 if (*(int*)self != 0)
 {
-ClearSpectrumBuffer(*(std.bj**)self);
+ClearSpectrumBuffer(*(std.SpectrumVector**)self);
 }
 }
 
-internal static unsafe void ReleaseBufferGuard(std.cd* self)
+internal static unsafe void ReleaseBufferGuard(std.BlockVectorGuard* self)
 {
 // The guard clears the buffer vector only while it still holds a pointer to one.
 if (*(int*)self != 0)
 {
-ClearBuffer(*(std.bh**)self);
+ClearBuffer(*(std.BlockVector**)self);
 }
 }
 
-internal static unsafe std.ce* ResetIntVector(std.ce* self)
+internal static unsafe std.BlockVectorValue* ResetIntVector(std.BlockVectorValue* self)
 {
 *(int*)self = 0;
 *(int*)((nint)self + 4) = 0;
@@ -2123,7 +2123,7 @@ internal static unsafe std.ce* ResetIntVector(std.ce* self)
 return self;
 }
 
-internal static unsafe void ReserveIntCapacity(std.bh* self, uint _Newcapacity)
+internal static unsafe void ReserveIntCapacity(std.BlockVector* self, uint _Newcapacity)
 {
 if (_Newcapacity > iv(self))
 {
@@ -2134,7 +2134,7 @@ it();
 ReallocateIntStorage(self, _Newcapacity);
 }
 
-internal static unsafe std.cf* ResetSpectrumVector(std.cf* self)
+internal static unsafe std.SpectrumVectorValue* ResetSpectrumVector(std.SpectrumVectorValue* self)
 {
 *(int*)self = 0;
 *(int*)((nint)self + 4) = 0;
@@ -2142,7 +2142,7 @@ internal static unsafe std.cf* ResetSpectrumVector(std.cf* self)
 return self;
 }
 
-internal static unsafe void ReserveSpectrumCapacity(std.bj* self, uint _Newcapacity)
+internal static unsafe void ReserveSpectrumCapacity(std.SpectrumVector* self, uint _Newcapacity)
 {
 if (_Newcapacity > iy(self))
 {
@@ -2151,24 +2151,24 @@ iw();
 ReallocateSpectrumStorage(self, _Newcapacity);
 }
 
-internal static unsafe void ReallocateIntStorage(std.bh* self, uint _Newcapacity)
+internal static unsafe void ReallocateIntStorage(std.BlockVector* self, uint _Newcapacity)
 {
-std.bg* block;
-std.ce* storage = (std.ce*)self;
-std.bg** end, last;
-std.bg** first = (std.bg**)storage;
-last = (std.bg**)((nint)storage + 4);
-end = (std.bg**)((nint)storage + 8);
+std.DoubleBlock* block;
+std.BlockVectorValue* storage = (std.BlockVectorValue*)self;
+std.DoubleBlock** end, last;
+std.DoubleBlock** first = (std.DoubleBlock**)storage;
+last = (std.DoubleBlock**)((nint)storage + 4);
+end = (std.DoubleBlock**)((nint)storage + 8);
 block = AllocateBlockFor(GetBufferAllocator(self), _Newcapacity);
 *first = block;
 *last = block;
 *(int*)end = (int)((nint)block + (int)_Newcapacity * 4);
 }
 
-internal static unsafe void ReallocateSpectrumStorage(std.bj* self, uint _Newcapacity)
+internal static unsafe void ReallocateSpectrumStorage(std.SpectrumVector* self, uint _Newcapacity)
 {
 oceandirect.SpectrumWithMetadata* block;
-std.cf* storage = (std.cf*)self;
+std.SpectrumVectorValue* storage = (std.SpectrumVectorValue*)self;
 oceandirect.SpectrumWithMetadata** end, last;
 oceandirect.SpectrumWithMetadata** first = (oceandirect.SpectrumWithMetadata**)storage;
 last = (oceandirect.SpectrumWithMetadata**)((nint)storage + 4);
@@ -2179,32 +2179,32 @@ block = AllocateSpectrumBlockFor(GetSpectrumAllocator(self), _Newcapacity);
 *(int*)end = (int)((nint)block + (int)_Newcapacity * 24);
 }
 
-internal static unsafe std.bi* GetBufferAllocatorFromVector(std.bh* self)
+internal static unsafe std.BlockAllocator* GetBufferAllocatorFromVector(std.BlockVector* self)
 {
-std.bi* allocator = CastBufferPairAllocator((std.ca*)self);
+std.BlockAllocator* allocator = CastBufferPairAllocator((std.BlockVectorPair*)self);
 return allocator;
 }
 
-internal static unsafe uint GetMaxBlockCount(std.bi* allocator)
+internal static unsafe uint GetMaxBlockCount(std.BlockAllocator* allocator)
 {
 // This matches the overflow limit in ComputeByteCount for 4-byte elements.
 uint maxCount = 1073741823u;
 return maxCount;
 }
 
-internal static unsafe std.bg* AllocateBlockFor(std.bi* self, uint _Count)
+internal static unsafe std.DoubleBlock* AllocateBlockFor(std.BlockAllocator* self, uint _Count)
 {
-std.bg* block = (std.bg*)AllocateForBytes(ComputeByteCount(_Count));
+std.DoubleBlock* block = (std.DoubleBlock*)AllocateForBytes(ComputeByteCount(_Count));
 return block;
 }
 
-internal static unsafe std.bk* GetSpectrumAllocatorFromVector(std.bj* self)
+internal static unsafe std.SpectrumAllocator* GetSpectrumAllocatorFromVector(std.SpectrumVector* self)
 {
-std.bk* allocator = CastSpectrumPairAllocator((std.cb*)self);
+std.SpectrumAllocator* allocator = CastSpectrumPairAllocator((std.SpectrumVectorPair*)self);
 return allocator;
 }
 
-internal static unsafe uint GetMaxSpectrumCount(std.bk* allocator)
+internal static unsafe uint GetMaxSpectrumCount(std.SpectrumAllocator* allocator)
 {
 // This matches the overflow limit in ComputeByteCountSmall for 24-byte SpectrumWithMetadata
 // elements.
@@ -2212,56 +2212,56 @@ uint maxCount = 178956970u;
 return maxCount;
 }
 
-internal static unsafe oceandirect.SpectrumWithMetadata* AllocateSpectrumBlockFor(std.bk* self, uint _Count)
+internal static unsafe oceandirect.SpectrumWithMetadata* AllocateSpectrumBlockFor(std.SpectrumAllocator* self, uint _Count)
 {
 oceandirect.SpectrumWithMetadata* block = (oceandirect.SpectrumWithMetadata*)AllocateForBytes(ComputeByteCountSmall(_Count));
 return block;
 }
 
-internal static unsafe std.bi* CastBufferPairAllocator(std.ca* self)
+internal static unsafe std.BlockAllocator* CastBufferPairAllocator(std.BlockVectorPair* self)
 {
-std.bi* allocator = (std.bi*)self;
+std.BlockAllocator* allocator = (std.BlockAllocator*)self;
 return allocator;
 }
 
-internal static unsafe std.bk* CastSpectrumPairAllocator(std.cb* self)
+internal static unsafe std.SpectrumAllocator* CastSpectrumPairAllocator(std.SpectrumVectorPair* self)
 {
-std.bk* allocator = (std.bk*)self;
+std.SpectrumAllocator* allocator = (std.SpectrumAllocator*)self;
 return allocator;
 }
 
-internal static unsafe std.bx* InitIntArrayHandle(std.bx* self, std._Zero_then_variadic_args_t __unnamed000, int** value)
+internal static unsafe std.IntArrayBlockPair* InitIntArrayHandle(std.IntArrayBlockPair* self, std._Zero_then_variadic_args_t tag, int** value)
 {
 *(int*)self = *(int*)ForwardIntPointer(value);
 return self;
 }
 
-internal static unsafe std.bv* InitDoubleArrayHandle(std.bv* self, std._Zero_then_variadic_args_t __unnamed000, double** value)
+internal static unsafe std.DoubleArrayBlockPair* InitDoubleArrayHandle(std.DoubleArrayBlockPair* self, std._Zero_then_variadic_args_t tag, double** value)
 {
 *(int*)self = *(int*)ForwardDoublePointer(value);
 return self;
 }
 
-internal static unsafe std.bs* InitByteHandle(std.bs* self, std._Zero_then_variadic_args_t __unnamed000, byte** value)
+internal static unsafe std.ByteBlockPair* InitByteHandle(std.ByteBlockPair* self, std._Zero_then_variadic_args_t tag, byte** value)
 {
 *(int*)self = *(int*)ForwardBytePointer(value);
 return self;
 }
 
-internal static unsafe std.bq* InitDoubleHandle(std.bq* self, std._Zero_then_variadic_args_t __unnamed000, double** value)
+internal static unsafe std.DoubleBlockPair* InitDoubleHandle(std.DoubleBlockPair* self, std._Zero_then_variadic_args_t tag, double** value)
 {
 *(int*)self = *(int*)ForwardDoublePointer(value);
 return self;
 }
 
-internal static unsafe std.bg* ForwardBlock(std.bg* _Val)
+internal static unsafe std.DoubleBlock* ForwardBlock(std.DoubleBlock* _Val)
 {
 return _Val;
 }
 
-internal static unsafe std.br* ForwardDoubleDeleter(std.br* _Arg) => _Arg;
+internal static unsafe std.DoubleBlockDeleter* ForwardDoubleDeleter(std.DoubleBlockDeleter* _Arg) => _Arg;
 
-internal static unsafe std.bo* InitIntHandle(std.bo* self, std._Zero_then_variadic_args_t __unnamed000, int** value)
+internal static unsafe std.IntBlockPair* InitIntHandle(std.IntBlockPair* self, std._Zero_then_variadic_args_t tag, int** value)
 {
 *(int*)self = *(int*)ForwardIntPointerAlt(value);
 return self;
@@ -2283,14 +2283,14 @@ internal static unsafe void SeekCharIteratorDirect(sbyte** _It, sbyte** _UIt)
 *(int*)_It = *(int*)ForwardCharPointer(_UIt);
 }
 
-internal static unsafe std.bi* ForwardBufferAllocator(std.bi* _Arg)
+internal static unsafe std.BlockAllocator* ForwardBufferAllocator(std.BlockAllocator* _Arg)
 {
 return _Arg;
 }
 
-internal static unsafe std.bk* ForwardSpectrumAllocator(std.bk* _Arg) => _Arg;
+internal static unsafe std.SpectrumAllocator* ForwardSpectrumAllocator(std.SpectrumAllocator* _Arg) => _Arg;
 
-internal static unsafe std.bg* AddressOfBlock(std.bg* _Ptr)
+internal static unsafe std.DoubleBlock* AddressOfBlock(std.DoubleBlock* _Ptr)
 {
 return _Ptr;
 }
@@ -2299,7 +2299,7 @@ return _Ptr;
 /// The element is destroyed without freeing its 4-byte slot, because that storage belongs to the
 /// vector.
 /// </summary>
-internal static unsafe void DestroyBlockAt(std.bi* __unnamed000, std.bg* _Ptr) => DeallocateDoubleBlock(_Ptr, 0u);
+internal static unsafe void DestroyBlockAt(std.BlockAllocator* allocator, std.DoubleBlock* _Ptr) => DeallocateDoubleBlock(_Ptr, 0u);
 
 internal static unsafe oceandirect.SpectrumWithMetadata* AddressOfSpectrum(oceandirect.SpectrumWithMetadata* _Ptr) => _Ptr;
 
@@ -2372,7 +2372,7 @@ uint byteCount = _Count * 24u;
 return byteCount;
 }
 
-internal static unsafe void* DeallocateDoubleBlock(std.bg* self, uint flags)
+internal static unsafe void* DeallocateDoubleBlock(std.DoubleBlock* self, uint flags)
 {
 ReleaseDoubleBlock(self);
 // Bit 1 of flags also frees the 4-byte holder itself. Without that bit, only the block it owns is
@@ -2383,52 +2383,52 @@ void* result = (void*)self;
 return result;
 }
 
-internal static unsafe oceandirect.SpectrumWithMetadata* CommitSpectrumBackout(std.cg* self)
+internal static unsafe oceandirect.SpectrumWithMetadata* CommitSpectrumBackout(std.SpectrumBackout* self)
 {
 *(int*)self = *(int*)((nint)self + 4);
 oceandirect.SpectrumWithMetadata* last = *(oceandirect.SpectrumWithMetadata**)((nint)self + 4);
 return last;
 }
 
-internal static unsafe void RollbackSpectrumBackout(std.cg* self)
+internal static unsafe void RollbackSpectrumBackout(std.SpectrumBackout* self)
 {
 // On failure, every element built so far, [first, last), is destroyed. Elements already handed off
 // by a commit are left alone.
-DestroyRangeSpectrum(*(oceandirect.SpectrumWithMetadata**)self, *(oceandirect.SpectrumWithMetadata**)((nint)self + 4), *(std.bk**)((nint)self + 8));
+DestroyRangeSpectrum(*(oceandirect.SpectrumWithMetadata**)self, *(oceandirect.SpectrumWithMetadata**)((nint)self + 4), *(std.SpectrumAllocator**)((nint)self + 8));
 }
 
 /// <summary>
 /// The backout guard holds first, last and allocator at offsets 0, 4 and 8. first and last start
 /// equal, so an unused guard covers an empty range.
 /// </summary>
-internal static unsafe std.cg* InitSpectrumBackout(std.cg* self, oceandirect.SpectrumWithMetadata* _Dest, std.bk* _Al_)
+internal static unsafe std.SpectrumBackout* InitSpectrumBackout(std.SpectrumBackout* self, oceandirect.SpectrumWithMetadata* _Dest, std.SpectrumAllocator* _Al_)
 {
 *(oceandirect.SpectrumWithMetadata**)self = _Dest;
 *(oceandirect.SpectrumWithMetadata**)((nint)self + 4) = _Dest;
-*(std.bk**)((nint)self + 8) = _Al_;
+*(std.SpectrumAllocator**)((nint)self + 8) = _Al_;
 return self;
 }
 
-internal static unsafe std.bg* CommitBlockBackout(std.ch* self)
+internal static unsafe std.DoubleBlock* CommitBlockBackout(std.BlockBackout* self)
 {
 *(int*)self = *(int*)((nint)self + 4);
-std.bg* last = *(std.bg**)((nint)self + 4);
+std.DoubleBlock* last = *(std.DoubleBlock**)((nint)self + 4);
 return last;
 }
 
-internal static unsafe void RollbackBlockBackout(std.ch* self)
+internal static unsafe void RollbackBlockBackout(std.BlockBackout* self)
 {
-DestroyRange(*(std.bg**)self, *(std.bg**)((nint)self + 4), *(std.bi**)((nint)self + 8));
+DestroyRange(*(std.DoubleBlock**)self, *(std.DoubleBlock**)((nint)self + 4), *(std.BlockAllocator**)((nint)self + 8));
 }
 
 /// <summary>
 /// This guard has the same layout as the spectrum guard, but it steps 4 bytes per element.
 /// </summary>
-internal static unsafe std.ch* InitBlockBackout(std.ch* self, std.bg* _Dest, std.bi* _Al_)
+internal static unsafe std.BlockBackout* InitBlockBackout(std.BlockBackout* self, std.DoubleBlock* _Dest, std.BlockAllocator* _Al_)
 {
-*(std.bg**)self = _Dest;
-*(std.bg**)((nint)self + 4) = _Dest;
-*(std.bi**)((nint)self + 8) = _Al_;
+*(std.DoubleBlock**)self = _Dest;
+*(std.DoubleBlock**)((nint)self + 4) = _Dest;
+*(std.BlockAllocator**)((nint)self + 8) = _Al_;
 return self;
 }
 
@@ -2442,19 +2442,19 @@ internal static unsafe int** ForwardIntPointerAlt(int** _Arg) => _Arg;
 
 internal static unsafe sbyte** ForwardCharPointerAlt(sbyte** _Arg) => _Arg;
 
-internal static unsafe void EmplaceBlockBackout(std.ch* self)
+internal static unsafe void EmplaceBlockBackout(std.BlockBackout* self)
 {
-std.bg* slot = AddressOfBlock(*(std.bg**)((nint)self + 4));
+std.DoubleBlock* slot = AddressOfBlock(*(std.DoubleBlock**)((nint)self + 4));
 // The slot is constructed before last moves forward, so a throwing constructor leaves last
 // pointing only past fully built elements.
-ConstructBlockAt(*(std.bi**)((nint)self + 8), slot);
+ConstructBlockAt(*(std.BlockAllocator**)((nint)self + 8), slot);
 *(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 4;
 }
 
-internal static unsafe void EmplaceSpectrumBackout(std.cg* self)
+internal static unsafe void EmplaceSpectrumBackout(std.SpectrumBackout* self)
 {
 oceandirect.SpectrumWithMetadata* slot = AddressOfSpectrum(*(oceandirect.SpectrumWithMetadata**)((nint)self + 4));
-ConstructSpectrumAt(*(std.bk**)((nint)self + 8), slot);
+ConstructSpectrumAt(*(std.SpectrumAllocator**)((nint)self + 8), slot);
 *(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 24;
 }
 
@@ -2478,29 +2478,29 @@ return aligned;
 /// Placement construction builds an empty holder in a slot the vector already owns. No new memory
 /// is allocated.
 /// </summary>
-internal static unsafe void ConstructBlockAt(std.bi* __unnamed000, std.bg* _Ptr) { ConstructEmptyBlock((std.bg*)@new(4u, VoidOfBlock(_Ptr))); }
+internal static unsafe void ConstructBlockAt(std.BlockAllocator* allocator, std.DoubleBlock* _Ptr) { ConstructEmptyBlock((std.DoubleBlock*)@new(4u, VoidOfBlock(_Ptr))); }
 
 /// <summary>
 /// Placement construction builds a SpectrumWithMetadata in an existing 24-byte slot.
 /// </summary>
-internal static unsafe void ConstructSpectrumAt(std.bk* __unnamed000, oceandirect.SpectrumWithMetadata* _Ptr) { ConstructSpectrum((oceandirect.SpectrumWithMetadata*)@new(24u, VoidOfSpectrum(_Ptr))); }
+internal static unsafe void ConstructSpectrumAt(std.SpectrumAllocator* allocator, oceandirect.SpectrumWithMetadata* _Ptr) { ConstructSpectrum((oceandirect.SpectrumWithMetadata*)@new(24u, VoidOfSpectrum(_Ptr))); }
 
-internal static unsafe void* VoidOfBlock(std.bg* _It)
+internal static unsafe void* VoidOfBlock(std.DoubleBlock* _It)
 {
 void* result = (void*)_It;
 return result;
 }
 
-internal static unsafe std.bg* ConstructEmptyBlock(std.bg* self)
+internal static unsafe std.DoubleBlock* ConstructEmptyBlock(std.DoubleBlock* self)
 {
 std._Zero_then_variadic_args_t tag = default;
-ClearBlockHandle((std.bq*)self, tag);
+ClearBlockHandle((std.DoubleBlockPair*)self, tag);
 return self;
 }
 
 internal static unsafe void* VoidOfSpectrum(oceandirect.SpectrumWithMetadata* _It) => (void*)_It;
 
-internal static unsafe std.bq* ClearBlockHandle(std.bq* self, std._Zero_then_variadic_args_t tag)
+internal static unsafe std.DoubleBlockPair* ClearBlockHandle(std.DoubleBlockPair* self, std._Zero_then_variadic_args_t tag)
 {
 *(int*)self = 0;
 return self;
@@ -2596,27 +2596,27 @@ _invalid_parameter_noinfo();
 return 34;
 }
 
-internal static unsafe sbyte* GetStringChars(std.aj* self)
+internal static unsafe sbyte* GetStringChars(std.BasicString* self)
 {
-sbyte* chars = GetStringPointer((std.al*)self);
+sbyte* chars = GetStringPointer((std.StringValue*)self);
 return chars;
 }
 
-internal static unsafe void DestroyStringStorage(std.ak* self) { DestroyStringValue((std.al*)self); }
+internal static unsafe void DestroyStringStorage(std.StringStorage* self) { DestroyStringValue((std.StringValue*)self); }
 
-internal static unsafe void DestroyStringValue(std.al* self) { DestroyStringBox((std.al._Bxty*)self); }
+internal static unsafe void DestroyStringValue(std.StringValue* self) { DestroyStringBox((std.StringValue._Bxty*)self); }
 
-internal static unsafe std.am* GetStringCharAllocator(std.aj* self)
+internal static unsafe std.CharAllocator* GetStringCharAllocator(std.BasicString* self)
 {
-std.am* allocator = CastStringAllocator((std.ak*)self);
+std.CharAllocator* allocator = CastStringAllocator((std.StringStorage*)self);
 return allocator;
 }
 
-internal static unsafe void DestroyStringBox(std.al._Bxty* self)
+internal static unsafe void DestroyStringBox(std.StringValue._Bxty* self)
 {
 }
 
-internal static unsafe sbyte* GetStringPointer(std.al* self)
+internal static unsafe sbyte* GetStringPointer(std.StringValue* self)
 {
 sbyte* chars = (sbyte*)self;
 // Large strings return the heap pointer. Small strings return the inline buffer address, which is
@@ -2629,14 +2629,14 @@ sbyte* result = chars;
 return result;
 }
 
-internal static unsafe std.am* CastStringAllocator(std.ak* self)
+internal static unsafe std.CharAllocator* CastStringAllocator(std.StringStorage* self)
 {
-std.am* allocator = (std.am*)self;
+std.CharAllocator* allocator = (std.CharAllocator*)self;
 return allocator;
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool IsLargeString(std.al* self)
+internal static unsafe bool IsLargeString(std.StringValue* self)
 {
 int large;
 // A capacity of 16 or more, stored at offset 20, means the characters live on the heap and the
@@ -2648,7 +2648,7 @@ bool result = large != 0;
 return result;
 }
 
-internal static unsafe void DeallocateChars(std.am* self, sbyte* _Ptr, uint _Count) { ii((void*)_Ptr, _Count); }
+internal static unsafe void DeallocateChars(std.CharAllocator* self, sbyte* _Ptr, uint _Count) { ii((void*)_Ptr, _Count); }
 
 internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right) { *_Left = *_Right; }
 
@@ -2679,22 +2679,22 @@ return 0;
 
 internal static void ThrowNestedHandlerException(Exception innerException, Exception nestedException)
 {
-throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 }
 
 internal static void ThrowModuleLoadException(string errorMessage)
 {
-throw new b.ModuleLoadException(errorMessage);
+throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
 }
 
 internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
 {
-throw new b.ModuleLoadException(errorMessage, innerException);
+throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
 }
 
 internal static void RegisterUninitializer(EventHandler handler)
 {
-b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
 }
 
 [SecuritySafeCritical]
@@ -2743,16 +2743,16 @@ internal static void ResetUnloadSignaled() => UnloadSignaled = 0;
 
 internal static void ResetShutdownStarted() => ShutdownStarted = false;
 
-internal static void ResetRegistrationProgress() => RegistrationProgress = b.Progress.NotStarted;
+internal static void ResetRegistrationProgress() => RegistrationProgress = CrtImplementationDetails.Progress.NotStarted;
 
-internal static void ResetUnloadProgress() => UnloadProgress = b.Progress.NotStarted;
+internal static void ResetUnloadProgress() => UnloadProgress = CrtImplementationDetails.Progress.NotStarted;
 
-internal static void ResetPrimaryLoadProgress() => PrimaryLoadProgress = b.Progress.NotStarted;
+internal static void ResetPrimaryLoadProgress() => PrimaryLoadProgress = CrtImplementationDetails.Progress.NotStarted;
 
-internal static void ResetSecondaryLoadProgress() => SecondaryLoadProgress = b.Progress.NotStarted;
+internal static void ResetSecondaryLoadProgress() => SecondaryLoadProgress = CrtImplementationDetails.Progress.NotStarted;
 
 [SecuritySafeCritical]
-internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* support)
+internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* support)
 {
 // This message is set before ma() runs, so a failure while setting up the default appdomain is
 // reported with this text.
@@ -2762,7 +2762,7 @@ ma();
 
 [DebuggerStepThrough]
 [SecurityCritical]
-internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* support)
+internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* support)
 {
 // The unload handler is registered only after the failure message is updated, so a registration
 // error names this stage.
@@ -2812,7 +2812,7 @@ mr();
 [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 [SecurityCritical]
 [DebuggerStepThrough]
-internal static unsafe void FinalizeUnloadAfterFailure(b.LanguageSupport* support, Exception innerException)
+internal static unsafe void FinalizeUnloadAfterFailure(CrtImplementationDetails.LanguageSupport* support, Exception innerException)
 {
 try
 {
@@ -2831,19 +2831,19 @@ ThrowNestedHandlerException(innerException, null);
 }
 
 [SecurityCritical]
-internal static unsafe b.LanguageSupport* AllocGcHandleSlot(b.LanguageSupport* support)
+internal static unsafe CrtImplementationDetails.LanguageSupport* AllocGcHandleSlot(CrtImplementationDetails.LanguageSupport* support)
 {
 AllocHandleSlot((GcHandleSlot*)support);
 return support;
 }
 
 [SecurityCritical]
-internal static unsafe void FreeGcHandleSlot(b.LanguageSupport* support) => FreeHandleSlot((GcHandleSlot*)support);
+internal static unsafe void FreeGcHandleSlot(CrtImplementationDetails.LanguageSupport* support) => FreeHandleSlot((GcHandleSlot*)support);
 
 [DebuggerStepThrough]
 [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 [SecurityCritical]
-internal static unsafe void LoadModuleSafely(b.LanguageSupport* support)
+internal static unsafe void LoadModuleSafely(CrtImplementationDetails.LanguageSupport* support)
 {
 bool registered = false;
 // The increment runs inside the finally of an empty try, so a thread abort cannot land between
@@ -3034,7 +3034,7 @@ return 1;
 }
 
 [DebuggerStepThrough]
-internal static ModuleHandle GetCurrentModuleHandle() { return typeof(b.ThisModule).Module.ModuleHandle; }
+internal static ModuleHandle GetCurrentModuleHandle() { return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle; }
 
 [DebuggerStepThrough]
 [SecurityCritical]

@@ -1,44 +1,44 @@
 // Stand-in for the C++ runtime's own types that Module1 names: the standard library's containers
-// and exceptions (namespace std), the C++/CLI module loader (namespace b) and a few CRT records.
-// Module1 only reaches them through pointers, so they carry no fields.
+// and exceptions (namespace std), the C++/CLI module loader (namespace CrtImplementationDetails)
+// and a few CRT records. Module1 only reaches them through pointers, so they carry no fields.
 using System;
 
 namespace std
 {
-    public struct aj { }
-    public struct ak { }
-    public struct al { public struct _Bxty { } }
-    public struct am { }
-    public struct aw { }
-    public struct ax { }
-    public struct ay { }
-    public struct bf { }
-    public struct bg { }
-    public struct bh { }
-    public struct bi { }
-    public struct bj { }
-    public struct bk { }
-    public struct bl { }
-    public struct bm { }
-    public struct bn { }
-    public struct bo { }
-    public struct bp { }
-    public struct bq { }
-    public struct br { }
-    public struct bs { }
-    public struct bu { }
-    public struct bv { }
-    public struct bw { }
-    public struct bx { }
-    public struct bz { }
-    public struct ca { }
-    public struct cb { }
-    public struct cc { }
-    public struct cd { }
-    public struct ce { }
-    public struct cf { }
-    public struct cg { }
-    public struct ch { }
+    public struct BasicString { }
+    public struct StringStorage { }
+    public struct StringValue { public struct _Bxty { } }
+    public struct CharAllocator { }
+    public struct StringBuffer { }
+    public struct StringBufferPair { }
+    public struct StringBufferDeleter { }
+    public struct IntBlock { }
+    public struct DoubleBlock { }
+    public struct BlockVector { }
+    public struct BlockAllocator { }
+    public struct SpectrumVector { }
+    public struct SpectrumAllocator { }
+    public struct ByteBlock { }
+    public struct DoubleArrayBlock { }
+    public struct IntArrayBlock { }
+    public struct IntBlockPair { }
+    public struct IntBlockDeleter { }
+    public struct DoubleBlockPair { }
+    public struct DoubleBlockDeleter { }
+    public struct ByteBlockPair { }
+    public struct ByteBlockDeleter { }
+    public struct DoubleArrayBlockPair { }
+    public struct DoubleArrayBlockDeleter { }
+    public struct IntArrayBlockPair { }
+    public struct IntArrayBlockDeleter { }
+    public struct BlockVectorPair { }
+    public struct SpectrumVectorPair { }
+    public struct SpectrumVectorGuard { }
+    public struct BlockVectorGuard { }
+    public struct BlockVectorValue { }
+    public struct SpectrumVectorValue { }
+    public struct SpectrumBackout { }
+    public struct BlockBackout { }
     public struct _Container_base0 { }
     public struct _Fake_allocator { }
     public struct _Fake_proxy_ptr_impl { }
@@ -49,7 +49,7 @@ namespace std
     public struct bad_array_new_length { }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     public enum Progress { NotStarted }
 

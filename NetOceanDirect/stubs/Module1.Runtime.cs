@@ -30,32 +30,32 @@ internal partial class Module1
 
     internal static void iw() => throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
 
-    internal static unsafe uint iv(std.bh* self) => GetMaxBlockCount(GetBufferAllocatorFromVector(self));
+    internal static unsafe uint iv(std.BlockVector* self) => GetMaxBlockCount(GetBufferAllocatorFromVector(self));
 
-    internal static unsafe uint iy(std.bj* self) => GetMaxSpectrumCount(GetSpectrumAllocatorFromVector(self));
+    internal static unsafe uint iy(std.SpectrumVector* self) => GetMaxSpectrumCount(GetSpectrumAllocatorFromVector(self));
 
-    internal static unsafe void hx(std.bh* self, uint _Count) => ReserveIntCapacity(self, _Count);
+    internal static unsafe void hx(std.BlockVector* self, uint _Count) => ReserveIntCapacity(self, _Count);
 
-    internal static unsafe void ia(std.bj* self, uint _Count) => ReserveSpectrumCapacity(self, _Count);
+    internal static unsafe void ia(std.SpectrumVector* self, uint _Count) => ReserveSpectrumCapacity(self, _Count);
 
     internal static unsafe void ii(void* _Ptr, uint _Bytes) => FreeMemory(_Ptr, _Bytes);
 
     // Releases the block that the holder owns and leaves it empty.
-    internal static unsafe double* im(std.bg* self)
+    internal static unsafe double* im(std.DoubleBlock* self)
     {
         void* empty = null;
         return ExchangeDoublePointerRaw((double**)self, &empty);
     }
 
     // Takes ownership of _Ptr and deletes the block the holder had before.
-    internal static unsafe void il(std.bg* self, double* _Ptr)
+    internal static unsafe void il(std.DoubleBlock* self, double* _Ptr)
     {
         double* previous = ExchangeDoublePointer((double**)self, &_Ptr);
         if (previous != null)
-            DeleteDoubleBlock(GetDoubleBlockDeleter((std.bq*)self), previous);
+            DeleteDoubleBlock(GetDoubleBlockDeleter((std.DoubleBlockPair*)self), previous);
     }
 
-    internal static unsafe void jv(std.bk* _Al, oceandirect.SpectrumWithMetadata* _Ptr) => DeleteSpectrum(_Ptr, 0);
+    internal static unsafe void jv(std.SpectrumAllocator* _Al, oceandirect.SpectrumWithMetadata* _Ptr) => DeleteSpectrum(_Ptr, 0);
 
     internal static unsafe void nd(object value) => ManagedValueHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 
@@ -74,7 +74,7 @@ internal partial class Module1
 
     internal static void ma() => _initatexit_app_domain();
 
-    internal static unsafe void mo(b.LanguageSupport* support)
+    internal static unsafe void mo(CrtImplementationDetails.LanguageSupport* support)
     {
         InitializeDefaultAppDomain(support);
         RegisterUnloadEvents(support);
