@@ -1529,7 +1529,7 @@ internal static extern void abort();
 [SuppressUnmanagedCodeSecurity]
 internal static extern void __security_init_cookie();
 
-internal static unsafe void ThrowBadAlloc(std.bad_alloc* self) => ex((std.exception*)self);
+internal static unsafe void ThrowBadAlloc(std.bad_alloc* self) => ThrowCppException((std.exception*)self);
 
 internal static unsafe void RaiseBadArrayLength(std.bad_array_new_length* self) => ThrowBadAlloc((std.bad_alloc*)self);
 
@@ -1820,7 +1820,7 @@ internal static unsafe std.BlockVector* ConstructBuffer(std.BlockVector* self, u
 {
 std._One_then_variadic_args_t tag = default;
 ConstructBufferPair((std.BlockVectorPair*)self, tag, _Al);
-hx(self, _Count);
+ReserveIntCapacity(self, _Count);
 return self;
 }
 
@@ -1854,7 +1854,7 @@ internal static unsafe std.SpectrumVector* ConstructSpectrumBuffer(std.SpectrumV
 {
 std._One_then_variadic_args_t tag = default;
 ConstructSpectrumPair((std.SpectrumVectorPair*)self, tag, _Al);
-ia(self, _Count);
+ReserveSpectrumCapacity(self, _Count);
 return self;
 }
 
@@ -2009,7 +2009,7 @@ std.BlockAllocator* allocator = GetBufferPairAllocator((std.BlockVectorPair*)sel
 return allocator;
 }
 
-internal static unsafe void DeallocateBufferBlock(std.BlockAllocator* self, std.DoubleBlock* _Ptr, uint _Count) => ii((void*)_Ptr, _Count * 4u);
+internal static unsafe void DeallocateBufferBlock(std.BlockAllocator* self, std.DoubleBlock* _Ptr, uint _Count) => DeallocateBytes((void*)_Ptr, _Count * 4u);
 
 internal static unsafe std.SpectrumAllocator* GetSpectrumAllocator(std.SpectrumVector* self)
 {
@@ -2017,7 +2017,7 @@ std.SpectrumAllocator* allocator = GetSpectrumPairAllocator((std.SpectrumVectorP
 return allocator;
 }
 
-internal static unsafe void DeallocateSpectrumBlock(std.SpectrumAllocator* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => ii((void*)_Ptr, _Count * 24u);
+internal static unsafe void DeallocateSpectrumBlock(std.SpectrumAllocator* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => DeallocateBytes((void*)_Ptr, _Count * 24u);
 
 internal static unsafe std.BlockAllocator* GetBufferPairAllocator(std.BlockVectorPair* self)
 {
@@ -2037,7 +2037,7 @@ internal static unsafe std.DoubleBlock* MoveAssignBlock(std.DoubleBlock* self, s
 // the block it is about to keep.
 if (self != ForwardBlock(_Right))
 {
-il(self, im(_Right));
+ResetDoubleBlock(self, TakeDoubleBlock(_Right));
 ForwardDoubleDeleter(GetDoubleBlockDeleter((std.DoubleBlockPair*)_Right));
 GetDoubleBlockDeleter((std.DoubleBlockPair*)self);
 }
@@ -2092,7 +2092,7 @@ internal static unsafe void DestroyRangeSpectrum(oceandirect.SpectrumWithMetadat
 {
 while ((nint)_First != (nint)_Last)
 {
-jv(_Al, AddressOfSpectrum(_First));
+DestroySpectrumAt(_Al, AddressOfSpectrum(_First));
 _First = (oceandirect.SpectrumWithMetadata*)((nint)_First + 24);
 }
 }
@@ -2125,9 +2125,9 @@ return self;
 
 internal static unsafe void ReserveIntCapacity(std.BlockVector* self, uint _Newcapacity)
 {
-if (_Newcapacity > iv(self))
+if (_Newcapacity > GetMaxIntCapacity(self))
 {
-it();
+ThrowVectorTooLong();
 }
 // The size check runs first. The new block then replaces the three pointers outright: nothing is
 // copied or freed here, so this only fits a vector that is still empty.
@@ -2144,9 +2144,9 @@ return self;
 
 internal static unsafe void ReserveSpectrumCapacity(std.SpectrumVector* self, uint _Newcapacity)
 {
-if (_Newcapacity > iy(self))
+if (_Newcapacity > GetMaxSpectrumCapacity(self))
 {
-iw();
+ThrowVectorTooLong();
 }
 ReallocateSpectrumStorage(self, _Newcapacity);
 }
@@ -2338,9 +2338,9 @@ return result;
 internal static uint ComputeByteCount(uint _Count)
 {
 // 1073741823 is the largest count whose byte size, count × 4, still fits in a uint: 1073741823 × 4
-// = 4294967292. Larger counts go to fw() before the multiply can wrap.
+// = 4294967292. Larger counts go to ThrowBadArrayNewLength() before the multiply can wrap.
 if (_Count > 1073741823u)
-fw();
+ThrowBadArrayNewLength();
 uint byteCount = _Count * 4u;
 return byteCount;
 }
@@ -2365,9 +2365,9 @@ return block;
 internal static uint ComputeByteCountSmall(uint _Count)
 {
 // 178956970 × 24 = 4294967280 is the last product that fits in a uint. Any larger spectrum count
-// would wrap, so it goes to fw() first.
+// would wrap, so it goes to ThrowBadArrayNewLength() first.
 if (_Count > 178956970u)
-fw();
+ThrowBadArrayNewLength();
 uint byteCount = _Count * 24u;
 return byteCount;
 }
@@ -2462,9 +2462,9 @@ internal static unsafe void* AllocateAligned(uint _Bytes)
 {
 // 35 extra bytes leave room for a 32-byte alignment step plus a 4-byte slot that holds the raw
 // pointer. If the sum wraps around (_Bytes near 4294967295), blockSize comes out no larger than
-// _Bytes and fw() is called.
+// _Bytes and ThrowBadArrayNewLength() is called.
 uint blockSize = _Bytes + 35u;
-if (blockSize <= _Bytes) fw();
+if (blockSize <= _Bytes) ThrowBadArrayNewLength();
 uint rawBlock = (uint)AllocateBytes(blockSize);
 if (rawBlock == 0u) { _invalid_parameter_noinfo_noreturn(); }
 // Rounding raw + 35 down to a multiple of 32 gives a 32-aligned address that is at least 4 bytes
@@ -2648,7 +2648,7 @@ bool result = large != 0;
 return result;
 }
 
-internal static unsafe void DeallocateChars(std.CharAllocator* self, sbyte* _Ptr, uint _Count) { ii((void*)_Ptr, _Count); }
+internal static unsafe void DeallocateChars(std.CharAllocator* self, sbyte* _Ptr, uint _Count) { DeallocateBytes((void*)_Ptr, _Count); }
 
 internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right) { *_Left = *_Right; }
 
@@ -2732,7 +2732,7 @@ return 0;
 
 [return: MarshalAs(UnmanagedType.U1)]
 [SecuritySafeCritical]
-internal static bool ShouldRunManagedExit() => (lw() && !IsNativeStartupActive) || (lx() && !IsNativeStartupFinished && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
+internal static bool ShouldRunManagedExit() => (__scrt_is_safe_for_managed_code() && !IsNativeStartupActive) || (IsCrtStarted && !IsNativeStartupFinished && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
 
 [return: MarshalAs(UnmanagedType.U1)]
 internal static bool IsManagedStartupDone() => IsSafeForManagedCode;
@@ -2754,10 +2754,10 @@ internal static void ResetSecondaryLoadProgress() => SecondaryLoadProgress = Crt
 [SecuritySafeCritical]
 internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* support)
 {
-// This message is set before ma() runs, so a failure while setting up the default appdomain is
-// reported with this text.
+// This message is set before _initatexit_app_domain() runs, so a failure while setting up the
+// default appdomain is reported with this text.
 SetHandleMessage((GcHandleSlot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-ma();
+_initatexit_app_domain();
 }
 
 [DebuggerStepThrough]
@@ -2801,11 +2801,11 @@ internal static void OnModuleUnload(object sender, EventArgs e)
 if (UnloadEnabled != 0 && Interlocked.Exchange(ref UnloadSignaled, 1) == 0)
 {
 // The decrement happens before the app exit callbacks run. Only the last outstanding module, the
-// one reaching zero, goes on to mr().
+// one reaching zero, goes on to UninitializeDefaultDomain().
 bool isLast = Interlocked.Decrement(ref PendingUnloadCount) == 0;
 RunAppExitCallback();
 if (isLast)
-mr();
+UninitializeDefaultDomain();
 }
 }
 
@@ -2817,11 +2817,11 @@ internal static unsafe void FinalizeUnloadAfterFailure(CrtImplementationDetails.
 try
 {
 // This undoes the load's count after a failure, in the same order as OnModuleUnload: decrement,
-// run the exit callbacks, then mr() only for the last module.
+// run the app exit callback, then UninitializeDefaultDomain() only for the last module.
 bool isLast = Interlocked.Decrement(ref PendingUnloadCount) == 0;
 RunAppExitCallback();
 if (isLast)
-mr();
+UninitializeDefaultDomain();
 }
 catch (Exception nestedException) { ThrowNestedHandlerException(innerException, nestedException); }
 catch
@@ -2860,11 +2860,12 @@ try { }
 finally
 {
 // Every successful load adds one pending unload. OnModuleUnload and FinalizeUnloadAfterFailure
-// each take one away, and only the caller that brings the count to zero runs mr().
+// each take one away, and only the caller that brings the count to zero runs
+// UninitializeDefaultDomain().
 Interlocked.Increment(ref PendingUnloadCount);
 registered = true;
 }
-mo(support);
+InitializeLanguageSupport(support);
 }
 catch (Exception ex)
 {
@@ -2941,9 +2942,9 @@ return null;
 [DebuggerStepThrough]
 internal static unsafe void SetManagedValue(object value)
 {
-// The stored handle is cleared before nd() stores the new value.
+// The stored handle is cleared before StoreManagedValue() stores the new value.
 ManagedValueHandle = null;
-nd(value);
+StoreManagedValue(value);
 }
 
 [SecurityCritical]
@@ -2951,7 +2952,7 @@ nd(value);
 [return: MarshalAs(UnmanagedType.U1)]
 internal static bool HasManagedValue()
 {
-return ne() != null;
+return LoadManagedValue() != null;
 }
 
 [SecurityCritical]
@@ -2973,9 +2974,9 @@ InitDepth = InitDepth + 1;
 internal static void DecrementInitDepth()
 {
 InitDepth = InitDepth - 1;
-// Only the outermost exit, the one that brings the depth back to 0, calls nf(). Nested exits just
-// count down.
-if (InitDepth == 0) nf();
+// Only the outermost exit, the one that brings the depth back to 0, calls FreeManagedValue().
+// Nested exits just count down.
+if (InitDepth == 0) FreeManagedValue();
 }
 
 [SecurityCritical]

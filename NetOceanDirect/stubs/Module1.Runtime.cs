@@ -18,69 +18,57 @@ internal partial class Module1
     internal static uint AtExitListSize;
 
     // Throws the C++ exception object as a managed one.
-    internal static unsafe void ex(std.exception* self) => throw new OutOfMemoryException();
+    internal static unsafe void ThrowCppException(std.exception* self) => throw new OutOfMemoryException();
 
-    internal static unsafe void fw()
+    internal static unsafe void ThrowBadArrayNewLength()
     {
         std.bad_array_new_length error;
         RaiseBadArrayLength(&error);
     }
 
-    internal static void it() => throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
+    internal static void ThrowVectorTooLong() => throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
 
-    internal static void iw() => throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
+    internal static unsafe uint GetMaxIntCapacity(std.BlockVector* self) => GetMaxBlockCount(GetBufferAllocatorFromVector(self));
 
-    internal static unsafe uint iv(std.BlockVector* self) => GetMaxBlockCount(GetBufferAllocatorFromVector(self));
+    internal static unsafe uint GetMaxSpectrumCapacity(std.SpectrumVector* self) => GetMaxSpectrumCount(GetSpectrumAllocatorFromVector(self));
 
-    internal static unsafe uint iy(std.SpectrumVector* self) => GetMaxSpectrumCount(GetSpectrumAllocatorFromVector(self));
-
-    internal static unsafe void hx(std.BlockVector* self, uint _Count) => ReserveIntCapacity(self, _Count);
-
-    internal static unsafe void ia(std.SpectrumVector* self, uint _Count) => ReserveSpectrumCapacity(self, _Count);
-
-    internal static unsafe void ii(void* _Ptr, uint _Bytes) => FreeMemory(_Ptr, _Bytes);
+    internal static unsafe void DeallocateBytes(void* _Ptr, uint _Bytes) => FreeMemory(_Ptr, _Bytes);
 
     // Releases the block that the holder owns and leaves it empty.
-    internal static unsafe double* im(std.DoubleBlock* self)
+    internal static unsafe double* TakeDoubleBlock(std.DoubleBlock* self)
     {
         void* empty = null;
         return ExchangeDoublePointerRaw((double**)self, &empty);
     }
 
     // Takes ownership of _Ptr and deletes the block the holder had before.
-    internal static unsafe void il(std.DoubleBlock* self, double* _Ptr)
+    internal static unsafe void ResetDoubleBlock(std.DoubleBlock* self, double* _Ptr)
     {
         double* previous = ExchangeDoublePointer((double**)self, &_Ptr);
         if (previous != null)
             DeleteDoubleBlock(GetDoubleBlockDeleter((std.DoubleBlockPair*)self), previous);
     }
 
-    internal static unsafe void jv(std.SpectrumAllocator* _Al, oceandirect.SpectrumWithMetadata* _Ptr) => DeleteSpectrum(_Ptr, 0);
+    internal static unsafe void DestroySpectrumAt(std.SpectrumAllocator* _Al, oceandirect.SpectrumWithMetadata* _Ptr) => DeleteSpectrum(_Ptr, 0);
 
-    internal static unsafe void nd(object value) => ManagedValueHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+    internal static unsafe void StoreManagedValue(object value) => ManagedValueHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 
-    internal static unsafe object ne() => ManagedValueHandle == null ? null : GCHandle.FromIntPtr((nint)ManagedValueHandle).Target;
+    internal static unsafe object LoadManagedValue() => ManagedValueHandle == null ? null : GCHandle.FromIntPtr((nint)ManagedValueHandle).Target;
 
-    internal static unsafe void nf()
+    internal static unsafe void FreeManagedValue()
     {
         if (ManagedValueHandle != null)
             GCHandle.FromIntPtr((nint)ManagedValueHandle).Free();
         ManagedValueHandle = null;
     }
 
-    internal static bool lw() => __scrt_is_safe_for_managed_code();
-
-    internal static bool lx() => IsCrtStarted;
-
-    internal static void ma() => _initatexit_app_domain();
-
-    internal static unsafe void mo(CrtImplementationDetails.LanguageSupport* support)
+    internal static unsafe void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* support)
     {
         InitializeDefaultAppDomain(support);
         RegisterUnloadEvents(support);
     }
 
-    internal static unsafe void mr() => RunExitCallbacks(null);
+    internal static unsafe void UninitializeDefaultDomain() => RunExitCallbacks(null);
 
     // Nothing in this assembly registers exit functions, so there are none to run.
     internal static void _exit_callback() { }
