@@ -69,9 +69,9 @@ namespace NetOceanDirect
 
         public ThermoElectric TECController()
         {
-            ThermoElectric tEC = ThermoElectric.getInstance();
+            ThermoElectric thermoElectric = ThermoElectric.getInstance();
             GC.KeepAlive(this);
-            return tEC;
+            return thermoElectric;
         }
 
         public IrradCalibrate IrradianceController()
@@ -130,9 +130,9 @@ namespace NetOceanDirect
         }
         public RawBus RawBusController()
         {
-            RawBus rus = RawBus.getInstance();
+            RawBus rawBus = RawBus.getInstance();
             GC.KeepAlive(this);
-            return rus;
+            return rawBus;
         }
         public NonLinearity NonLinearityController()
         {

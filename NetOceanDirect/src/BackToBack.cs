@@ -7,7 +7,7 @@ namespace NetOceanDirect
     /// </summary>
     public unsafe class BackToBack : BackToBackBase
     {
-        private static BackToBack dbuffer;
+        private static BackToBack backToBack;
 
         private BackToBack() : base(Module1.CreateBackToBackApi())
         {
@@ -16,9 +16,9 @@ namespace NetOceanDirect
         private void Dispose1()
         {
             // The next getInstance then creates a new instance instead of this released one.
-            if (dbuffer == this)
+            if (backToBack == this)
             {
-                dbuffer = null;
+                backToBack = null;
             }
         }
 
@@ -27,11 +27,11 @@ namespace NetOceanDirect
         /// </summary>
         public static BackToBack getInstance()
         {
-            if (dbuffer == null)
+            if (backToBack == null)
             {
-                dbuffer = new BackToBack();
+                backToBack = new BackToBack();
             }
-            return dbuffer;
+            return backToBack;
         }
 
         /// <summary>

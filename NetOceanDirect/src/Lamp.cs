@@ -7,7 +7,7 @@ namespace NetOceanDirect
     /// </summary>
     public unsafe class Lamp : LampBase
     {
-        private static Lamp strobe;
+        private static Lamp lamp;
 
         private Lamp() : base(Module1.CreateLampApi())
         {
@@ -16,9 +16,9 @@ namespace NetOceanDirect
         private void Dispose1()
         {
             // The next getInstance then creates a new instance instead of this released one.
-            if (strobe == this)
+            if (lamp == this)
             {
-                strobe = null;
+                lamp = null;
             }
         }
 
@@ -27,11 +27,11 @@ namespace NetOceanDirect
         /// </summary>
         public static Lamp getInstance()
         {
-            if (strobe == null)
+            if (lamp == null)
             {
-                strobe = new Lamp();
+                lamp = new Lamp();
             }
-            return strobe;
+            return lamp;
         }
 
         /// <summary>
