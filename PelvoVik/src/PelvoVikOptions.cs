@@ -12,7 +12,7 @@ namespace PelvoVik
     {
         // Options parameters
         static public int clean_shot_count = 3, precharge_pulses = 0, flashlamp_frequency = 20, continuous_scan_frequency = 50, averaging_delay = 10;
-        static public bool clean_shot_enabled = false, precharge_enabled = false, flashlamp_enabled = false, use_dual_pulse = false, correlation_linearity = true, species_primary_line = false, use_edc = false, user_nlc = true;
+        static public bool clean_shot_enabled = false, precharge_enabled = false, flashlamp_enabled = false, use_dual_pulse = false, correlation_linearity = true, species_primary_line = false, use_edc = false, use_nlc = true;
         static public LaserCable cable = LaserCable.None;
         /// <summary>
         /// Integration delay is in microseconds. It is scaled by 1000 before being compared with
@@ -95,9 +95,8 @@ namespace PelvoVik
             if (val != null) boxcar = Convert.ToUInt32(val);
             val = rk.GetValue("use edc");
             if (val != null) use_edc = Convert.ToBoolean(val);
-            // The key "use nlc" is read into user_nlc; Save writes the same pairing back.
             val = rk.GetValue("use nlc");
-            if (val != null) user_nlc = Convert.ToBoolean(val);
+            if (val != null) use_nlc = Convert.ToBoolean(val);
             val = rk.GetValue("shot count");
             if (val != null) shot_count = Convert.ToUInt32(val);
             val = rk.GetValue("units");
@@ -144,7 +143,7 @@ namespace PelvoVik
             rk.SetValue("averages", averages, RegistryValueKind.DWord);
             rk.SetValue("boxcar", boxcar, RegistryValueKind.DWord);
             rk.SetValue("use edc", use_edc, RegistryValueKind.DWord);
-            rk.SetValue("use nlc", user_nlc, RegistryValueKind.DWord);
+            rk.SetValue("use nlc", use_nlc, RegistryValueKind.DWord);
             rk.SetValue("shot count", shot_count, RegistryValueKind.DWord);
             rk.SetValue("units", last_units_serial, RegistryValueKind.String);
 
