@@ -1558,7 +1558,7 @@ std.StringBufferDeleter* allocator = (std.StringBufferDeleter*)self;
 return allocator;
 }
 
-internal static unsafe void DeallocateBuffer(std.StringBufferDeleter* self, sbyte* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeallocateBuffer(std.StringBufferDeleter* self, sbyte* _Ptr) => FreeMemory(_Ptr);
 
 internal static unsafe std.StringBufferPair* InitStringPair(std.StringBufferPair* self, std._Zero_then_variadic_args_t tag, sbyte** value)
 {
@@ -1933,7 +1933,7 @@ std.DoubleBlockDeleter* deleter = (std.DoubleBlockDeleter*)self;
 return deleter;
 }
 
-internal static unsafe void DeleteDoubleBlock(std.DoubleBlockDeleter* self, double* _Ptr) => delete((void*)_Ptr, 8u);
+internal static unsafe void DeleteDoubleBlock(std.DoubleBlockDeleter* self, double* _Ptr) => delete(_Ptr, 8u);
 
 internal static unsafe void ClearBuffer(std.BlockVector* self)
 {
@@ -2009,7 +2009,7 @@ std.BlockAllocator* allocator = GetBufferPairAllocator((std.BlockVectorPair*)sel
 return allocator;
 }
 
-internal static unsafe void DeallocateBufferBlock(std.BlockAllocator* self, std.DoubleBlock* _Ptr, uint _Count) => DeallocateBytes((void*)_Ptr, _Count * 4u);
+internal static unsafe void DeallocateBufferBlock(std.BlockAllocator* self, std.DoubleBlock* _Ptr, uint _Count) => DeallocateBytes(_Ptr, _Count * 4u);
 
 internal static unsafe std.SpectrumAllocator* GetSpectrumAllocator(std.SpectrumVector* self)
 {
@@ -2017,7 +2017,7 @@ std.SpectrumAllocator* allocator = GetSpectrumPairAllocator((std.SpectrumVectorP
 return allocator;
 }
 
-internal static unsafe void DeallocateSpectrumBlock(std.SpectrumAllocator* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => DeallocateBytes((void*)_Ptr, _Count * 24u);
+internal static unsafe void DeallocateSpectrumBlock(std.SpectrumAllocator* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => DeallocateBytes(_Ptr, _Count * 24u);
 
 internal static unsafe std.BlockAllocator* GetBufferPairAllocator(std.BlockVectorPair* self)
 {
@@ -2051,7 +2051,7 @@ sbyte* target = *(sbyte**)_It;
 return target;
 }
 
-internal static unsafe void DeleteIntBlock(std.IntBlockDeleter* self, int* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeleteIntBlock(std.IntBlockDeleter* self, int* _Ptr) => FreeMemory(_Ptr);
 
 internal static unsafe std.BlockVectorPair* ConstructBufferPair(std.BlockVectorPair* self, std._One_then_variadic_args_t tag, std.BlockAllocator* _Val1)
 {
@@ -2073,11 +2073,11 @@ ResetSpectrumVector((std.SpectrumVectorValue*)self);
 return self;
 }
 
-internal static unsafe void DeleteByteBlock(std.ByteBlockDeleter* self, byte* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeleteByteBlock(std.ByteBlockDeleter* self, byte* _Ptr) => FreeMemory(_Ptr);
 
-internal static unsafe void DeleteDoubleArrayBlock(std.DoubleArrayBlockDeleter* self, double* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeleteDoubleArrayBlock(std.DoubleArrayBlockDeleter* self, double* _Ptr) => FreeMemory(_Ptr);
 
-internal static unsafe void DeleteIntArrayBlock(std.IntArrayBlockDeleter* self, int* _Ptr) => FreeMemory((void*)_Ptr);
+internal static unsafe void DeleteIntArrayBlock(std.IntArrayBlockDeleter* self, int* _Ptr) => FreeMemory(_Ptr);
 
 internal static unsafe void DestroyRange(std.DoubleBlock* _First, std.DoubleBlock* _Last, std.BlockAllocator* _Al)
 {
@@ -2378,8 +2378,8 @@ ReleaseDoubleBlock(self);
 // Bit 1 of flags also frees the 4-byte holder itself. Without that bit, only the block it owns is
 // released.
 if ((flags & 1u) != 0u)
-delete((void*)self, 4u);
-void* result = (void*)self;
+delete(self, 4u);
+void* result = self;
 return result;
 }
 
@@ -2487,7 +2487,7 @@ internal static unsafe void ConstructSpectrumAt(std.SpectrumAllocator* allocator
 
 internal static unsafe void* VoidOfBlock(std.DoubleBlock* _It)
 {
-void* result = (void*)_It;
+void* result = _It;
 return result;
 }
 
@@ -2498,7 +2498,7 @@ ClearBlockHandle((std.DoubleBlockPair*)self, tag);
 return self;
 }
 
-internal static unsafe void* VoidOfSpectrum(oceandirect.SpectrumWithMetadata* _It) => (void*)_It;
+internal static unsafe void* VoidOfSpectrum(oceandirect.SpectrumWithMetadata* _It) => _It;
 
 internal static unsafe std.DoubleBlockPair* ClearBlockHandle(std.DoubleBlockPair* self, std._Zero_then_variadic_args_t tag)
 {
@@ -2648,7 +2648,7 @@ bool result = large != 0;
 return result;
 }
 
-internal static unsafe void DeallocateChars(std.CharAllocator* self, sbyte* _Ptr, uint _Count) { DeallocateBytes((void*)_Ptr, _Count); }
+internal static unsafe void DeallocateChars(std.CharAllocator* self, sbyte* _Ptr, uint _Count) { DeallocateBytes(_Ptr, _Count); }
 
 internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right) { *_Left = *_Right; }
 
@@ -2702,7 +2702,7 @@ internal static unsafe Guid ToGuid(_GUID* guid)
 {
 // Native GUID layout: a 4-byte first field, 2-byte fields at offsets 4 and 6, and single bytes at
 // offsets 8 through 15.
-Guid result = new Guid(*(uint*)((_GUID*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
+Guid result = new Guid(*(uint*)guid, *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
 return result;
 }
 
