@@ -1546,13 +1546,13 @@ internal static unsafe void FreeStringBuffer(std.StringBuffer* self)
 // A zero pointer means nothing was allocated, so there is nothing to free.
 if (*(int*)self != 0)
 {
-std.StringBufferDeleter* allocator = GetStringAllocator((std.StringBufferPair*)self);
+std.StringBufferDeleter* allocator = GetStringBufferDeleter((std.StringBufferPair*)self);
 sbyte* buffer = *(sbyte**)self;
 DeallocateBuffer(allocator, buffer);
 }
 }
 
-internal static unsafe std.StringBufferDeleter* GetStringAllocator(std.StringBufferPair* self)
+internal static unsafe std.StringBufferDeleter* GetStringBufferDeleter(std.StringBufferPair* self)
 {
 std.StringBufferDeleter* allocator = (std.StringBufferDeleter*)self;
 return allocator;
@@ -1820,7 +1820,7 @@ internal static unsafe std.BlockVector* ConstructBuffer(std.BlockVector* self, u
 {
 std._One_then_variadic_args_t tag = default;
 ConstructBufferPair((std.BlockVectorPair*)self, tag, _Al);
-ReserveIntCapacity(self, _Count);
+ReserveBlockCapacity(self, _Count);
 return self;
 }
 
@@ -1874,7 +1874,7 @@ internal static unsafe void ReleaseByteBlock(std.ByteBlock* self)
 // A null block is skipped before freeing.
 if (*(int*)self != 0)
 {
-std.ByteBlockDeleter* deleter = GetBufferProxy((std.ByteBlockPair*)self);
+std.ByteBlockDeleter* deleter = GetByteBlockDeleter((std.ByteBlockPair*)self);
 byte* block = *(byte**)self;
 DeleteByteBlock(deleter, block);
 }
@@ -1985,7 +1985,7 @@ DeallocateSpectrumBlock(allocator, *first, (uint)((*(int*)end - *(int*)first) / 
 }
 }
 
-internal static unsafe std.ByteBlockDeleter* GetBufferProxy(std.ByteBlockPair* self)
+internal static unsafe std.ByteBlockDeleter* GetByteBlockDeleter(std.ByteBlockPair* self)
 {
 std.ByteBlockDeleter* deleter = (std.ByteBlockDeleter*)self;
 return deleter;
@@ -2056,7 +2056,7 @@ internal static unsafe void DeleteIntBlock(std.IntBlockDeleter* self, int* _Ptr)
 internal static unsafe std.BlockVectorPair* ConstructBufferPair(std.BlockVectorPair* self, std._One_then_variadic_args_t tag, std.BlockAllocator* _Val1)
 {
 ForwardBufferAllocator(_Val1);
-ResetIntVector((std.BlockVectorValue*)self);
+ResetBlockVector((std.BlockVectorValue*)self);
 return self;
 }
 
@@ -2115,7 +2115,7 @@ ClearBuffer(*(std.BlockVector**)self);
 }
 }
 
-internal static unsafe std.BlockVectorValue* ResetIntVector(std.BlockVectorValue* self)
+internal static unsafe std.BlockVectorValue* ResetBlockVector(std.BlockVectorValue* self)
 {
 *(int*)self = 0;
 *(int*)((nint)self + 4) = 0;
@@ -2123,15 +2123,15 @@ internal static unsafe std.BlockVectorValue* ResetIntVector(std.BlockVectorValue
 return self;
 }
 
-internal static unsafe void ReserveIntCapacity(std.BlockVector* self, uint _Newcapacity)
+internal static unsafe void ReserveBlockCapacity(std.BlockVector* self, uint _Newcapacity)
 {
-if (_Newcapacity > GetMaxIntCapacity(self))
+if (_Newcapacity > GetMaxBlockCapacity(self))
 {
 ThrowVectorTooLong();
 }
 // The size check runs first. The new block then replaces the three pointers outright: nothing is
 // copied or freed here, so this only fits a vector that is still empty.
-ReallocateIntStorage(self, _Newcapacity);
+ReallocateBlockStorage(self, _Newcapacity);
 }
 
 internal static unsafe std.SpectrumVectorValue* ResetSpectrumVector(std.SpectrumVectorValue* self)
@@ -2151,7 +2151,7 @@ ThrowVectorTooLong();
 ReallocateSpectrumStorage(self, _Newcapacity);
 }
 
-internal static unsafe void ReallocateIntStorage(std.BlockVector* self, uint _Newcapacity)
+internal static unsafe void ReallocateBlockStorage(std.BlockVector* self, uint _Newcapacity)
 {
 std.DoubleBlock* block;
 std.BlockVectorValue* storage = (std.BlockVectorValue*)self;

@@ -28,7 +28,7 @@ internal partial class Module1
 
     internal static void ThrowVectorTooLong() => throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
 
-    internal static unsafe uint GetMaxIntCapacity(std.BlockVector* self) => GetMaxBlockCount(GetBufferAllocatorFromVector(self));
+    internal static unsafe uint GetMaxBlockCapacity(std.BlockVector* self) => GetMaxBlockCount(GetBufferAllocatorFromVector(self));
 
     internal static unsafe uint GetMaxSpectrumCapacity(std.SpectrumVector* self) => GetMaxSpectrumCount(GetSpectrumAllocatorFromVector(self));
 
