@@ -2009,7 +2009,7 @@ std.BlockAllocator* allocator = GetBufferPairAllocator((std.BlockVectorPair*)sel
 return allocator;
 }
 
-internal static unsafe void DeallocateBufferBlock(std.BlockAllocator* self, std.DoubleBlock* _Ptr, uint _Count) => DeallocateBytes(_Ptr, _Count * 4u);
+internal static unsafe void DeallocateBufferBlock(std.BlockAllocator* self, std.DoubleBlock* _Ptr, uint _Count) => FreeMemory(_Ptr, _Count * 4u);
 
 internal static unsafe std.SpectrumAllocator* GetSpectrumAllocator(std.SpectrumVector* self)
 {
@@ -2017,7 +2017,7 @@ std.SpectrumAllocator* allocator = GetSpectrumPairAllocator((std.SpectrumVectorP
 return allocator;
 }
 
-internal static unsafe void DeallocateSpectrumBlock(std.SpectrumAllocator* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => DeallocateBytes(_Ptr, _Count * 24u);
+internal static unsafe void DeallocateSpectrumBlock(std.SpectrumAllocator* self, oceandirect.SpectrumWithMetadata* _Ptr, uint _Count) => FreeMemory(_Ptr, _Count * 24u);
 
 internal static unsafe std.BlockAllocator* GetBufferPairAllocator(std.BlockVectorPair* self)
 {
@@ -2648,7 +2648,7 @@ bool result = large != 0;
 return result;
 }
 
-internal static unsafe void DeallocateChars(std.CharAllocator* self, sbyte* _Ptr, uint _Count) { DeallocateBytes(_Ptr, _Count); }
+internal static unsafe void DeallocateChars(std.CharAllocator* self, sbyte* _Ptr, uint _Count) { FreeMemory(_Ptr, _Count); }
 
 internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right) { *_Left = *_Right; }
 

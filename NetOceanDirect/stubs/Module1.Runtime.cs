@@ -32,8 +32,6 @@ internal partial class Module1
 
     internal static unsafe uint GetMaxSpectrumCapacity(std.SpectrumVector* self) => GetMaxSpectrumCount(GetSpectrumAllocatorFromVector(self));
 
-    internal static unsafe void DeallocateBytes(void* _Ptr, uint _Bytes) => FreeMemory(_Ptr, _Bytes);
-
     // Releases the block that the holder owns and leaves it empty.
     internal static unsafe double* TakeDoubleBlock(std.DoubleBlock* self)
     {
